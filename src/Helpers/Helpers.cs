@@ -5,7 +5,7 @@ namespace TapasApp.Helpers
     public static class Helpers
     {
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "<Pending>")]
-        public static Control GetParentControl(Control _control)
+        public static Control GetParentControl(this Control _control)
         {
             // Walks up the parent chain until it reaches the MainForm. A control with no MainForm
             // above it recurses until Parent is null and then throws.

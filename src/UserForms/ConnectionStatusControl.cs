@@ -28,7 +28,7 @@ namespace TapasApp.UserForms
         {
             
         }
-        private void btnDisconnect_Click(object sender, EventArgs e)
+        public void btnDisconnect_Click(object sender, EventArgs e)
         {
             
         }

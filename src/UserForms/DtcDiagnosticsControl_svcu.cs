@@ -17,7 +17,6 @@ using DevExpress.XtraTab;
 using DevExpress.XtraTreeList.Nodes;
 using TapasApp.DAL;
 using TapasApp.Helpers;
-using TapasApp.Languages;
 
 namespace TapasApp.UserForms
 {
