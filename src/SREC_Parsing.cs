@@ -438,10 +438,9 @@ namespace TapasApp
                 {
 
                     address = line.Substring(4, (int)u32AddressCount);
-                    // The length assumes a 2-byte address: count − 3 removes 2 address bytes and
-                    // the checksum. S2/S3 lines therefore also take trailing chars into temp, but
-                    // the loop below reads only the real data bytes.
-                    temp = line.Substring((int)u32AddressCount + 4, (int)((databytescountu32 - 3) * 2));//-3 for address size and checksum
+                    // The length removes the address bytes and the checksum from the count, so
+                    // temp holds only the data chars of S1, S2 and S3 lines alike.
+                    temp = line.Substring((int)u32AddressCount + 4, (int)((databytescountu32 - u32AddressCount / 2 - 1) * 2));//- address size and checksum
 
                     // abyte is one buffer reused for every line, so it is cleared here so that
                     // short records do not carry over bytes from the previous line.
@@ -627,7 +626,7 @@ namespace TapasApp
                 {
 
                     address = line.Substring(4, (int)u32AddressCount);
-                    temp = line.Substring((int)u32AddressCount + 4, (int)((databytescountu32 - 3) * 2));//-3 for address size and checksum
+                    temp = line.Substring((int)u32AddressCount + 4, (int)((databytescountu32 - u32AddressCount / 2 - 1) * 2));//- address size and checksum
 
                     for (int i = 0; i < 16; i++)
                     {

@@ -26,11 +26,26 @@ namespace TapasApp.UserForms
         }
         public void btnConnect_Click(object sender, EventArgs e)
         {
-            
+            // A connection that is open is closed first, so a changed baud rate takes effect.
+            can.CAN_Connection.vdDelete();
+            can.CAN_Connection = new CAN(PCANBasic.PCAN_CHANNEL1, can.m_Baudrate);
+            // A new connection finds the ECU in its default session.
+            can.sessionStatus = CanSingleton.SessionStatusEnum.NormalSession;
+            if (can.CAN_Connection.IsDeleted())
+            {
+                // CAN has shown its message; an empty connection tells the screens there is none.
+                can.CAN_Connection = new CAN();
+                can.SetStatusText("");
+                return;
+            }
+            can.SetStatusText("CAN connected");
         }
         public void btnDisconnect_Click(object sender, EventArgs e)
         {
-            
+            can.CAN_Connection.vdDelete();
+            can.CAN_Connection = new CAN();
+            can.sessionStatus = CanSingleton.SessionStatusEnum.NormalSession;
+            can.SetStatusText("CAN disconnected");
         }
 
         private void ddlBaudrate_SelectedIndexChanged(object sender, EventArgs e)
