@@ -25,7 +25,8 @@ namespace Ecu
 
     public class EcuStandIn
     {
-        public const int kAnswerGapMs = 10;        // Time to answer a frame; least time between answer frames
+        public const int kAnswerGapMs = 50;        // Time to answer a frame (the UDS P2 time)
+        public const int kFrameGapMs = 10;         // Least time between consecutive frames
         private const byte kPadding = 0x55;
 
         private readonly string statePath;
@@ -230,7 +231,7 @@ namespace Ecu
                         break;
                     }
                     int blockSize = data[1];
-                    int gap = Math.Max(kAnswerGapMs, data[2] <= 0x7F ? data[2] : 1);
+                    int gap = Math.Max(kFrameGapMs, data[2] <= 0x7F ? data[2] : 1);
                     for (int n = 0; txPos < txPending.Length && (blockSize == 0 || n < blockSize); n++)
                     {
                         byte[] cf = new byte[8];
