@@ -14,48 +14,38 @@ namespace DevExpress.XtraBars.Ribbon
 {
     public enum RibbonControlStyle { Default, Office2007, Office2010, Office2013 }
 
-    public class RibbonPageGroup : Component
+    /// <summary>A captioned part of a ribbon holding its child parts; Changed reports a change to either.</summary>
+    public abstract class RibbonElement<TChild> : Component
     {
-        private readonly ItemCollection<BarItem> itemLinks = new ItemCollection<BarItem>();
+        private readonly ItemCollection<TChild> children = new ItemCollection<TChild>();
         private string text = "";
 
-        public RibbonPageGroup()
+        protected RibbonElement()
         {
-            itemLinks.Changed += () => Changed?.Invoke();
+            children.Changed += () => Changed?.Invoke();
         }
 
         public string Name { get; set; }
-        public ItemCollection<BarItem> ItemLinks { get { return itemLinks; } }
 
         public string Text
         {
             get { return text; }
             set { text = value; Changed?.Invoke(); }
         }
+
+        protected ItemCollection<TChild> Children { get { return children; } }
 
         internal event Action Changed;
     }
 
-    public class RibbonPage : Component
+    public class RibbonPageGroup : RibbonElement<BarItem>
     {
-        private readonly ItemCollection<RibbonPageGroup> groups = new ItemCollection<RibbonPageGroup>();
-        private string text = "";
+        public ItemCollection<BarItem> ItemLinks { get { return Children; } }
+    }
 
-        public RibbonPage()
-        {
-            groups.Changed += () => Changed?.Invoke();
-        }
-
-        public string Name { get; set; }
-        public ItemCollection<RibbonPageGroup> Groups { get { return groups; } }
-
-        public string Text
-        {
-            get { return text; }
-            set { text = value; Changed?.Invoke(); }
-        }
-
-        internal event Action Changed;
+    public class RibbonPage : RibbonElement<RibbonPageGroup>
+    {
+        public ItemCollection<RibbonPageGroup> Groups { get { return Children; } }
     }
 
     public class RibbonControl : Control, ISupportInitialize
@@ -171,16 +161,10 @@ namespace DevExpress.XtraBars.Ribbon
             return box;
         }
 
-        private void Watch(RibbonPage page)
+        private void Watch<T>(RibbonElement<T> element)
         {
-            page.Changed += Rebuild;
-            unwatch.Add(() => page.Changed -= Rebuild);
-        }
-
-        private void Watch(RibbonPageGroup group)
-        {
-            group.Changed += Rebuild;
-            unwatch.Add(() => group.Changed -= Rebuild);
+            element.Changed += Rebuild;
+            unwatch.Add(() => element.Changed -= Rebuild);
         }
 
         private void Watch(BarItem item)
