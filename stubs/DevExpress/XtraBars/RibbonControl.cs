@@ -123,7 +123,7 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 Watch(page);
                 TabPage tab = new TabPage(page.Text);
-                FlowLayoutPanel groupsPanel = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false };
+                FlowLayoutPanel groupsPanel = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
                 foreach (RibbonPageGroup group in page.Groups)
                 {
                     Watch(group);
@@ -141,7 +141,13 @@ namespace DevExpress.XtraBars.Ribbon
         private GroupBox CreateGroupBox(RibbonPageGroup group)
         {
             GroupBox box = new GroupBox { Text = group.Text, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, WrapContents = false };
+            FlowLayoutPanel buttons = new FlowLayoutPanel
+            {
+                Location = box.DisplayRectangle.Location,
+                AutoSize = true,
+                AutoSizeMode = AutoSizeMode.GrowAndShrink,
+                WrapContents = false,
+            };
             foreach (BarItem item in group.ItemLinks)
             {
                 Watch(item);
