@@ -116,7 +116,7 @@ namespace TapasApp.Tests
         private static void WndProc(Control control, Message m) =>
             typeof(Control).GetMethod("WndProc", Hidden).Invoke(control, new object[] { m });
 
-        private static IEnumerable<Control> All(Control control) =>
+        public static IEnumerable<Control> All(Control control) =>
             control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
     }
 }

@@ -1,0 +1,124 @@
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraGrid;
+using TapasApp.DAL;
+using TapasApp.UserForms;
+using Xunit;
+
+namespace TapasApp.Tests
+{
+    public class MainFormTests
+    {
+        private static T Screen<T>(Control form) => UiDriver.All(form).OfType<T>().First();
+
+        private static GridControl BoundGrid(Control screen)
+        {
+            GridControl grid = UiDriver.Grid(screen);
+            UiDriver.WaitFor(() => grid.DataSource is IBindingList);
+            return grid;
+        }
+
+        private static object[] Column(GridControl grid, string field) =>
+            Enumerable.Range(0, grid.View.DataRowCount).Select(i => grid.View.GetRowCellValue(i, grid.View.Columns.First(c => c.FieldName == field))).ToArray();
+
+        [Fact]
+        public void StartOpensTheMainWindowWithItsScreensAndMergedRibbon()
+        {
+            using (new TestDatabase())
+            using (var form = new MainForm())
+            {
+                form.Show();
+                Assert.Same(form, CanSingleton.Instance().mainForm);
+                var tabs = Screen<TabControl>(form);
+                Assert.Equal(6, tabs.TabPages.Count);
+                var pages = UiDriver.All(form.RibbonControl1).OfType<TabPage>().Select(p => p.Text).ToList();
+                Assert.Contains("Diagnostics", pages);
+                Assert.Contains("Memory configuration", pages);
+
+                // The diagnostics screens load their rows the first time they are shown.
+                tabs.SelectedIndex = 3;
+                Assert.True(DtcDiagnosticsControl_svcu.kDtcDiagnosticInitialized);
+                CanSingleton.Instance().SetStatusText("status from the CAN layer");
+                Assert.Equal("status from the CAN layer", form.StatusText);
+            }
+        }
+
+        [Fact]
+        public void DtcConfigurationAddsSortsDeletesAndSaves()
+        {
+            using (new TestDatabase())
+            {
+                using (var ctx = new DbEntities())
+                {
+                    foreach (var id in new[] { "DTC0", "DTC10", "DTC9" })
+                        ctx.Dtc_svcu.Add(new Dtc_svcu { id = id, name = "N" + id });
+                    ctx.SaveChanges();
+                }
+                using (var form = new MainForm())
+                {
+                    form.Show();
+                    GridControl grid = BoundGrid(Screen<DtcControl_svcu>(form));
+
+                    UiDriver.ClickHeader(grid, "DTC ID");
+                    Assert.Equal(new object[] { "DTC0", "DTC9", "DTC10" }, Column(grid, "id"));
+
+                    // The next id follows the last row's number.
+                    UiDriver.AddRow(grid, ("Name", "Overheat"), ("Fault Severity", "FaultLevel2"));
+                    Assert.Equal("DTC11", Column(grid, "id")[3]);
+
+                    // Delete after the confirmation; the ids are renumbered in row order.
+                    UiDriver.ClickButtonCell(grid, 1, "Name"); // selects DTC9
+                    UiDriver.AnswerNextMessageBox(DialogResult.Yes);
+                    UiDriver.PressKey(grid, Keys.Delete);
+                    Assert.Equal(new object[] { "DTC0", "DTC1", "DTC2" }, Column(grid, "id"));
+
+                    UiDriver.ClickRibbonItem(form, "Save");
+                }
+                using (var ctx = new DbEntities())
+                {
+                    var rows = ctx.Dtc_svcu.OrderBy(d => d.id).ToList();
+                    Assert.Equal(new[] { "DTC0", "DTC1", "DTC2" }, rows.Select(d => d.id));
+                    Assert.Equal(new[] { "NDTC0", "NDTC10", "Overheat" }, rows.Select(d => d.name));
+                    Assert.Equal("FaultLevel2", rows[2].severity);
+                }
+            }
+        }
+
+        [Fact]
+        public void ParameterConfigurationCleansNamesRefusesDuplicatesAndRenumbers()
+        {
+            using (new TestDatabase())
+            {
+                using (var form = new MainForm())
+                {
+                    form.Show();
+                    var screen = Screen<ParameterConfigurationControl_svcu>(form);
+                    GridControl grid = BoundGrid(screen);
+
+                    UiDriver.AddRow(grid, ("Name", "max temp-1"), ("Resolution", "0.5"));
+                    UiDriver.AddRow(grid, ("Name", "speed"));
+                    Assert.Equal(new object[] { "MAXTEMP1", "SPEED" }, Column(grid, "name"));
+                    Assert.Equal(new object[] { "ID0", "ID1" }, Column(grid, "id"));
+                    Assert.Equal(new object[] { "0xF0204008", "0xF020400C" }, Column(grid, "address"));
+
+                    // A cleaned name that already exists keeps the row from being committed.
+                    UiDriver.AddRow(grid, ("Name", "Speed"));
+                    Assert.Equal(2, grid.View.DataRowCount);
+                    UiDriver.PressKey(grid, Keys.Escape);
+
+                    UiDriver.ClickButtonCell(grid, 0, "Name");
+                    UiDriver.AnswerNextMessageBox(DialogResult.Yes);
+                    UiDriver.PressKey(grid, Keys.Delete);
+                    UiDriver.ClickRibbonItem(form, "Save");
+                }
+                using (var ctx = new DbEntities())
+                {
+                    var row = ctx.Parameters_svcu.Single();
+                    Assert.Equal(new[] { "ID0", "0xF0204008", "SPEED" }, new[] { row.id, row.address, row.name });
+                }
+            }
+        }
+    }
+}
