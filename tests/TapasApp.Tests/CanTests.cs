@@ -1,29 +1,47 @@
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using Peak.Can.Basic;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using TapasApp.DAL;
+using TapasApp.UserForms;
 using Xunit;
 
 namespace TapasApp.Tests
 {
-    // The main window connected over CAN at 500 kBit/s to the ECU stand-in with the given state file lines.
+    // The main window, connected from its ribbon at 500 kBit/s to the ECU stand-in with the given state file lines.
     internal sealed class EcuBench : IDisposable
     {
         public readonly string StatePath = Path.Combine(Path.GetTempPath(), "ecu-" + Guid.NewGuid().ToString("N") + ".txt");
         public readonly CanSingleton Can = CanSingleton.Instance();
-        public readonly MainForm Window;
+        public readonly MainForm Window = new MainForm();
 
         public EcuBench(params string[] state)
         {
             File.WriteAllLines(StatePath, state);
             Environment.SetEnvironmentVariable("TAPAS_ECU_STATE", StatePath);
-            Window = new MainForm();
-            Can.m_Baudrate = TPCANBaudrate.PCAN_BAUD_500K;
-            Can.connectionStatusControl.btnConnect_Click(null, EventArgs.Empty);
+            Window.Show();
+            UiDriver.All(Window).OfType<ComboBoxEdit>().Single(c => c.Properties.Items.Contains("500 kBit/sec")).SelectedIndex = 1;
+            UiDriver.ClickRibbonItem(Window, "Connect CAN");
         }
+
+        // A diagnostics screen's grid, bound, as its tab shows it.
+        public GridControl Grid<T>(string tab) where T : Control
+        {
+            DtcDiagnosticsControl_svcu.kDtcDiagnosticInitialized = ParameterDiagnosticsControl.kParameterDiagnosticInitialized = false;
+            UiDriver.All(Window).OfType<TabControl>().First().SelectedTab = UiDriver.All(Window).OfType<TabPage>().Single(p => p.Text == tab);
+            GridControl grid = UiDriver.Grid(UiDriver.All(Window).OfType<T>().Single());
+            UiDriver.WaitFor(() => grid.DataSource is IBindingList);
+            return grid;
+        }
+
+        public static object[] Column(GridControl grid, string field) => Enumerable.Range(0, grid.View.DataRowCount)
+            .Select(i => grid.View.GetRowCellValue(i, grid.View.Columns.First(c => c.FieldName == field))).ToArray();
 
         // The ECU's memory as the state file holds it afterwards.
         public byte? Memory(uint address)
@@ -40,7 +58,7 @@ namespace TapasApp.Tests
         public void Dispose()
         {
             Can.SetPeriodicTesterCheckbox(false);
-            Can.connectionStatusControl.btnDisconnect_Click(null, EventArgs.Empty);
+            UiDriver.ClickRibbonItem(Window, "Disconnect CAN");
             Window.Dispose();
             File.Delete(StatePath);
         }
@@ -56,15 +74,16 @@ namespace TapasApp.Tests
             using (var bench = new EcuBench("baud 500"))
             {
                 Assert.False(can.CAN_Connection.vdIsEmpty());
-                can.ExtendedSession();
-                Assert.Equal(CanSingleton.SessionStatusEnum.ExtendedSession, can.sessionStatus);
-                can.ProgrammingSession();
-                Assert.Equal(CanSingleton.SessionStatusEnum.ProgrammingSession, can.sessionStatus);
-                can.NormalSession();
-                Assert.Equal(CanSingleton.SessionStatusEnum.NormalSession, can.sessionStatus);
-                can.ExtendedSession();
-                can.EcuReset();
-                Assert.Equal(CanSingleton.SessionStatusEnum.NormalSession, can.sessionStatus);
+                var steps = new[] { ("Extended Session", CanSingleton.SessionStatusEnum.ExtendedSession),
+                    ("Programming Session", CanSingleton.SessionStatusEnum.ProgrammingSession),
+                    ("Normal Session", CanSingleton.SessionStatusEnum.NormalSession),
+                    ("Extended Session", CanSingleton.SessionStatusEnum.ExtendedSession),
+                    ("Reset ECU", CanSingleton.SessionStatusEnum.NormalSession) };
+                foreach (var step in steps)
+                {
+                    UiDriver.ClickRibbonItem(bench.Window, step.Item1);
+                    Assert.Equal(step.Item2, can.sessionStatus);
+                }
 
                 // The worker sends a tester present at once; the ECU's answer is on the bus.
                 can.connectionStatusControl._chkPeriodicTester.Checked = true;
@@ -74,7 +93,7 @@ namespace TapasApp.Tests
                 Assert.Equal(new byte[] { 0x02, 0x7E, 0x00 }, frame.Take(3));
                 can.connectionStatusControl._chkPeriodicTester.Checked = false;
 
-                can.connectionStatusControl.btnDisconnect_Click(null, EventArgs.Empty);
+                UiDriver.ClickRibbonItem(bench.Window, "Disconnect CAN");
                 Assert.True(can.CAN_Connection.vdIsEmpty());
             }
         }
@@ -93,6 +112,86 @@ namespace TapasApp.Tests
                     int id = (int)row["ID"];
                     Assert.Equal(id * 300, row["ErrorCount"]);
                     Assert.Equal(severities[id % 4], row["Severity"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void J7_ReadsDtcsAgainstTheirLimitsClearsAndReadsAgain()
+        {
+            using (new TestDatabase())
+            {
+                using (var ctx = new DbEntities())
+                {
+                    foreach (var id in new[] { "DTC1", "DTC2", "DTC3" })
+                        ctx.Dtc_svcu.Add(new Dtc_svcu { id = id, count_limit = "5", severity = "Warning" });
+                    ctx.SaveChanges();
+                }
+                // A count that reaches the limit takes the ECU's severity, one below it shows NoError.
+                using (var bench = new EcuBench("dtc 1 5 2", "dtc 2 7 3", "dtc 3 4 3"))
+                {
+                    GridControl grid = bench.Grid<DtcDiagnosticsControl_svcu>("DTC Diagnostics");
+                    UiDriver.ClickRibbonItem(bench.Window, "Read DTCs");
+                    Assert.Equal(new object[] { "FaultLevel1", "FaultLevel2", "NoError" }, EcuBench.Column(grid, "severity"));
+                    Assert.Equal(new object[] { "5", "7", "4" }, EcuBench.Column(grid, "count_limit"));
+
+                    UiDriver.AnswerNextMessageBox(DialogResult.OK);
+                    UiDriver.ClickRibbonItem(bench.Window, "Clear DTCs");
+                    Assert.Equal("Data cleared successfully", UiDriver.LastMessage);
+                    UiDriver.ClickRibbonItem(bench.Window, "Read DTCs");
+                    Assert.Equal(new object[] { "NoError", "NoError", "NoError" }, EcuBench.Column(grid, "severity"));
+                    Assert.Equal(new object[] { "0", "0", "0" }, EcuBench.Column(grid, "count_limit"));
+                }
+            }
+        }
+
+        static void AddParameters(params string[] addresses)
+        {
+            using (var ctx = new DbEntities())
+            {
+                for (int i = 0; i < addresses.Length; i++)
+                    ctx.Parameters_svcu.Add(new Parameters_svcu { id = "ID" + i, address = addresses[i], default_val = "1", res = "0.5", offset_ = "-40" });
+                ctx.SaveChanges();
+            }
+        }
+
+        [Fact]
+        public void J8_ReadsScaledValuesAndSendsAChangedOneUnscaled()
+        {
+            using (new TestDatabase())
+            {
+                AddParameters("0x20001000", "0x20001004");
+                using (var bench = new EcuBench("mem 20001000 00000082", "mem 20001004 00000050"))
+                {
+                    GridControl grid = bench.Grid<ParameterDiagnosticsControl>("Parameter Diagnostics");
+                    UiDriver.ClickRibbonItem(bench.Window, "Read Parameters");
+                    Assert.Equal(new object[] { "25", "0" }, EcuBench.Column(grid, "default_val"));   // raw x 0.5 - 40
+
+                    UiDriver.EditCell(grid, 0, "Current Value", "30");
+                    UiDriver.AnswerNextMessageBox(DialogResult.Yes);
+                    UiDriver.ClickButtonCell(grid, 0, "Action");
+                    Assert.Equal("Send to ECU?", UiDriver.LastMessage);
+                    Assert.Equal((byte)140, bench.Memory(0x20001003));   // (30 + 40) / 0.5
+
+                    UiDriver.ClickRibbonItem(bench.Window, "Read Parameters");
+                    Assert.Equal(new object[] { "30", "0" }, EcuBench.Column(grid, "default_val"));
+                }
+            }
+        }
+
+        [Fact]
+        public void ANegativeAnswerStopsTheParameterRead()
+        {
+            using (new TestDatabase())
+            {
+                AddParameters("0x20001000", "0x20009000", "0x20001004");
+                using (var bench = new EcuBench("mem 20001000 00000082", "mem 20001004 00000050"))
+                {
+                    GridControl grid = bench.Grid<ParameterDiagnosticsControl>("Parameter Diagnostics");
+                    UiDriver.ClickRibbonItem(bench.Window, "Read Parameters");
+                    Assert.Equal(new object[] { "25", null, "1" }, EcuBench.Column(grid, "default_val"));
+                    Assert.True(can.nrcShowError);
+                    Assert.Equal("Reading 0x20009000: negative answer requestOutOfRange (0x31)", bench.Window.StatusText);
                 }
             }
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace TapasApp.Tests
@@ -58,6 +59,21 @@ namespace TapasApp.Tests
                 Assert.Equal((byte)0xFF, bench.Memory(0x1000 + 16 * 4 + 15));   // after the first short line
                 Assert.Contains("start 00001234", File.ReadAllLines(bench.StatePath));
                 Assert.Equal(CanSingleton.SessionStatusEnum.NormalSession, bench.Can.sessionStatus);
+            }
+        }
+
+        [Fact]
+        public void AFileThatIsNotAnSRecordIsRefusedWithAMessage()
+        {
+            using (var bench = new EcuBench())
+            {
+                string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".hex");
+                File.WriteAllText(path, ":10010000214601360121470136007EFE09D2190140\r\n:00000001FF\r\n");   // Intel HEX
+                UiDriver.AnswerNextMessageBox(DialogResult.OK);
+                Assert.False(bench.Can.FlashSrec(path));
+                File.Delete(path);
+                Assert.Equal("Error: " + Path.GetFileName(path) + " is not an S-record file", UiDriver.LastMessage);
+                Assert.Equal(CanSingleton.SessionStatusEnum.NormalSession, bench.Can.sessionStatus);   // nothing sent
             }
         }
 
