@@ -91,6 +91,9 @@ namespace TapasApp.Tests
                 var frame = new byte[8];
                 Assert.True(can.ReceiveFrame(CanSingleton.u32ReceiveID_DIAG_APP, ref frame));
                 Assert.Equal(new byte[] { 0x02, 0x7E, 0x00 }, frame.Take(3));
+                can.connectionStatusControl._chkSuppress.Checked = true;
+                Thread.Sleep(2500);   // the next one asks for no answer
+                Assert.False(can.ReceiveFrame(CanSingleton.u32ReceiveID_DIAG_APP, ref frame));
                 can.connectionStatusControl._chkPeriodicTester.Checked = false;
 
                 UiDriver.ClickRibbonItem(bench.Window, "Disconnect CAN");
