@@ -17,8 +17,10 @@ namespace TapasApp
         public async void SendLogAndExecute(string Filename,string BatchFile) {
             if (System.IO.File.Exists(Filename))
             {
-                string pathSource = "TMP\\CyreNixLog_Out.zip";
-                string pathOut = "TMP\\fromApi.zip";
+                // Path.Combine rather than "TMP\\...": under Mono a backslash is part of a file
+                // name, and MONO_IOMAP maps it when a file is opened but not for File.Delete.
+                string pathSource = Path.Combine("TMP", "CyreNixLog_Out.zip");
+                string pathOut = Path.Combine("TMP", "fromApi.zip");
 
                 String returnLog = "";
 
