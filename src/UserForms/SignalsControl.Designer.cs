@@ -48,16 +48,16 @@ namespace TapasApp.UserForms
             // 
             this.txtRteFile.Location = new System.Drawing.Point(100, 12);
             this.txtRteFile.Name = "txtRteFile";
-            this.txtRteFile.Size = new System.Drawing.Size(500, 22);
+            this.txtRteFile.Size = new System.Drawing.Size(452, 22);
             this.txtRteFile.TabIndex = 1;
             // 
             // btnRteFile
             // 
-            this.btnRteFile.Location = new System.Drawing.Point(606, 11);
+            this.btnRteFile.Location = new System.Drawing.Point(558, 9);
             this.btnRteFile.Name = "btnRteFile";
-            this.btnRteFile.Size = new System.Drawing.Size(32, 24);
+            this.btnRteFile.Size = new System.Drawing.Size(80, 28);
             this.btnRteFile.TabIndex = 2;
-            this.btnRteFile.Text = "...";
+            this.btnRteFile.Text = "Browse...";
             this.btnRteFile.UseVisualStyleBackColor = true;
             this.btnRteFile.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
@@ -74,16 +74,16 @@ namespace TapasApp.UserForms
             // 
             this.txtMapFile.Location = new System.Drawing.Point(100, 44);
             this.txtMapFile.Name = "txtMapFile";
-            this.txtMapFile.Size = new System.Drawing.Size(500, 22);
+            this.txtMapFile.Size = new System.Drawing.Size(452, 22);
             this.txtMapFile.TabIndex = 4;
             // 
             // btnMapFile
             // 
-            this.btnMapFile.Location = new System.Drawing.Point(606, 43);
+            this.btnMapFile.Location = new System.Drawing.Point(558, 41);
             this.btnMapFile.Name = "btnMapFile";
-            this.btnMapFile.Size = new System.Drawing.Size(32, 24);
+            this.btnMapFile.Size = new System.Drawing.Size(80, 28);
             this.btnMapFile.TabIndex = 5;
-            this.btnMapFile.Text = "...";
+            this.btnMapFile.Text = "Browse...";
             this.btnMapFile.UseVisualStyleBackColor = true;
             this.btnMapFile.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
@@ -100,16 +100,16 @@ namespace TapasApp.UserForms
             // 
             this.txtLogFile.Location = new System.Drawing.Point(100, 76);
             this.txtLogFile.Name = "txtLogFile";
-            this.txtLogFile.Size = new System.Drawing.Size(500, 22);
+            this.txtLogFile.Size = new System.Drawing.Size(452, 22);
             this.txtLogFile.TabIndex = 7;
             // 
             // btnLogFile
             // 
-            this.btnLogFile.Location = new System.Drawing.Point(606, 75);
+            this.btnLogFile.Location = new System.Drawing.Point(558, 73);
             this.btnLogFile.Name = "btnLogFile";
-            this.btnLogFile.Size = new System.Drawing.Size(32, 24);
+            this.btnLogFile.Size = new System.Drawing.Size(80, 28);
             this.btnLogFile.TabIndex = 8;
-            this.btnLogFile.Text = "...";
+            this.btnLogFile.Text = "Browse...";
             this.btnLogFile.UseVisualStyleBackColor = true;
             this.btnLogFile.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
