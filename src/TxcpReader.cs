@@ -91,7 +91,9 @@ namespace TapasApp
 
 
             byte[] addreessArray = BitConverter.GetBytes(signalstart);
-            byte[] writeArray = BitConverter.GetBytes((uint)(write_value * 100));
+            // Through int, so a negative value goes out as its two's complement: a negative double
+            // cast straight to uint gives 0 on Arm.
+            byte[] writeArray = BitConverter.GetBytes((int)(write_value * 100));
             if (write_value_flag == true) //Write flag to request execution in ECU
                 addreessArray[3] = (byte)(addreessArray[3] | 0x80);
 

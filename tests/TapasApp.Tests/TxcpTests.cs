@@ -69,9 +69,9 @@ namespace TapasApp.Tests
                 var signals = new List<string> { "EngineSpeed", "CoolantTemp", "DoorOpen", "Lamp" };
                 Assert.Equal(new[] { 3000f, -12.34f, 0f, 1f }, Read(txcp, signals));
 
-                txcp.QuerySignalValue("DoorOpen", true, 12.5);
-                Assert.Equal(new[] { 3000f, -12.34f, 12.5f, 1f }, Read(txcp, signals));
-                Assert.Contains("mem 20001024 000004E2", File.ReadAllText(state));
+                txcp.QuerySignalValue("DoorOpen", true, -7.5);
+                Assert.Equal(new[] { 3000f, -12.34f, -7.5f, 1f }, Read(txcp, signals));
+                Assert.Contains("mem 20001024 FFFFFD12", File.ReadAllText(state));
             }
             finally
             {
