@@ -87,6 +87,7 @@ namespace TapasApp
             bool opened = false;
             can.UART_Connection = new Serial(port, baudrate, 0, 8, 1, ref opened);
             can.UART = opened;
+            can.sessionStatus = CanSingleton.SessionStatusEnum.NormalSession;
             StatusText = opened ? "UART connected: " + port : "";
         }
 
