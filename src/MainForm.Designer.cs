@@ -33,6 +33,7 @@ namespace TapasApp
             this.bbiFlash = new DevExpress.XtraBars.BarButtonItem();
             this.bbiSendLog = new DevExpress.XtraBars.BarButtonItem();
             this.rpHome = new DevExpress.XtraBars.Ribbon.RibbonPage();
+            this.rpConnection = new DevExpress.XtraBars.Ribbon.RibbonPage();
             this.rpgConfiguration = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
             this.rpgConnection = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
             this.rpgDiagnostics = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
@@ -85,7 +86,8 @@ namespace TapasApp
             this.bbiSendLog});
             this.RibbonControl1.Name = "RibbonControl1";
             this.RibbonControl1.Pages.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPage[] {
-            this.rpHome});
+            this.rpHome,
+            this.rpConnection});
             this.RibbonControl1.Size = new System.Drawing.Size(1200, 130);
             // 
             // bbiImport
@@ -188,11 +190,17 @@ namespace TapasApp
             // 
             this.rpHome.Groups.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPageGroup[] {
             this.rpgConfiguration,
-            this.rpgConnection,
             this.rpgDiagnostics,
             this.rpgTools});
             this.rpHome.Name = "rpHome";
             this.rpHome.Text = "Home";
+            // 
+            // rpConnection
+            // 
+            this.rpConnection.Groups.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPageGroup[] {
+            this.rpgConnection});
+            this.rpConnection.Name = "rpConnection";
+            this.rpConnection.Text = "Connection";
             // 
             // rpgConfiguration
             // 
@@ -404,6 +412,7 @@ namespace TapasApp
         private DevExpress.XtraBars.BarButtonItem bbiFlash;
         private DevExpress.XtraBars.BarButtonItem bbiSendLog;
         private DevExpress.XtraBars.Ribbon.RibbonPage rpHome;
+        private DevExpress.XtraBars.Ribbon.RibbonPage rpConnection;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup rpgConfiguration;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup rpgConnection;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup rpgDiagnostics;
