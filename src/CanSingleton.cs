@@ -332,33 +332,12 @@ namespace TapasApp
         }
 
         /// <summary>
-        /// A page's first frame, the ECU's flow control, then the consecutive frames.
+        /// A page's frames as SREC_Parsing builds them: its first frame, then the consecutive
+        /// frames after the ECU's flow control.
         /// </summary>
         private string SendPage(SREC_Parsing srec, byte[] pageBytes, int frames)
         {
-            if (!SendRaw(srec.ISO_Block_ConstructCANFrame(ref pageBytes, 0)))
-            {
-                return "the frame could not be sent";
-            }
-            int k = 1;
-            while (k < frames)
-            {
-                string error;
-                byte[] flowControl = WaitFlowControl(0x36, out error);
-                if (flowControl == null)
-                {
-                    return error;
-                }
-                for (int n = 0; k < frames && (flowControl[1] == 0 || n < flowControl[1]); n++, k++)
-                {
-                    SeparationTime(flowControl[2], n);
-                    if (!SendRaw(srec.ISO_Block_ConstructCANFrame(ref pageBytes, k)))
-                    {
-                        return "the frame could not be sent";
-                    }
-                }
-            }
-            return null;
+            return SendFrames(0x36, Enumerable.Range(0, frames).Select(k => srec.ISO_Block_ConstructCANFrame(ref pageBytes, k)).ToList());
         }
         #endregion
 
@@ -524,34 +503,47 @@ namespace TapasApp
             {
                 return SendRaw(SingleFrame(message)) ? null : "the frame could not be sent";
             }
+            List<byte[]> frames = new List<byte[]>();
             byte[] frame = new byte[8];
             frame[0] = (byte)(0x10 | message.Length >> 8);
             frame[1] = (byte)message.Length;
             Array.Copy(message, 0, frame, 2, 6);
-            if (!SendRaw(frame))
+            frames.Add(frame);
+            byte sequence = 1;
+            for (int pos = 6; pos < message.Length; pos += 7)
+            {
+                frame = Enumerable.Repeat(u8Padding, 8).ToArray();
+                frame[0] = (byte)(0x20 | sequence);
+                Array.Copy(message, pos, frame, 1, Math.Min(7, message.Length - pos));
+                sequence = (byte)((sequence + 1) & 0x0F);
+                frames.Add(frame);
+            }
+            return SendFrames(message[0], frames);
+        }
+
+        /// <summary>
+        /// The first frame, then the consecutive frames in blocks as each flow control allows,
+        /// at its separation time. An error text, or null when all are sent.
+        /// </summary>
+        private string SendFrames(byte sid, List<byte[]> frames)
+        {
+            if (!SendRaw(frames[0]))
             {
                 return "the frame could not be sent";
             }
-            int pos = 6;
-            byte sequence = 1;
-            while (pos < message.Length)
+            int k = 1;
+            while (k < frames.Count)
             {
                 string error;
-                byte[] flowControl = WaitFlowControl(message[0], out error);
+                byte[] flowControl = WaitFlowControl(sid, out error);
                 if (flowControl == null)
                 {
                     return error;
                 }
-                for (int n = 0; pos < message.Length && (flowControl[1] == 0 || n < flowControl[1]); n++)
+                for (int n = 0; k < frames.Count && (flowControl[1] == 0 || n < flowControl[1]); n++, k++)
                 {
                     SeparationTime(flowControl[2], n);
-                    frame = Enumerable.Repeat(u8Padding, 8).ToArray();
-                    frame[0] = (byte)(0x20 | sequence);
-                    int count = Math.Min(7, message.Length - pos);
-                    Array.Copy(message, pos, frame, 1, count);
-                    pos += count;
-                    sequence = (byte)((sequence + 1) & 0x0F);
-                    if (!SendRaw(frame))
+                    if (!SendRaw(frames[k]))
                     {
                         return "the frame could not be sent";
                     }
