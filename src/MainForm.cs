@@ -166,8 +166,9 @@ namespace TapasApp
 
         private void bbiReadDtc_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
+            // Showing the screen the first time queues the binding of its rows; the read comes after it.
             tabScreens.SelectedTab = tabDtcDiagnostics;
-            dtcDiagnosticsControl.LoadMemmoryData();
+            BeginInvoke(new Action(dtcDiagnosticsControl.LoadMemmoryData));
         }
 
         private void bbiClearDtc_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -179,7 +180,7 @@ namespace TapasApp
         private void bbiReadParameters_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             tabScreens.SelectedTab = tabParameterDiagnostics;
-            parameterDiagnosticsControl.LoadMemmoryData();
+            BeginInvoke(new Action(parameterDiagnosticsControl.LoadMemmoryData));
         }
 
         private void bbiFlash_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -23,6 +22,8 @@ namespace TapasApp.Tests
 
         public EcuBench(params string[] state)
         {
+            // A new main window: its diagnostics screens were never shown.
+            DtcDiagnosticsControl_svcu.kDtcDiagnosticInitialized = ParameterDiagnosticsControl.kParameterDiagnosticInitialized = false;
             File.WriteAllLines(StatePath, state);
             Environment.SetEnvironmentVariable("TAPAS_ECU_STATE", StatePath);
             Window.Show();
@@ -30,15 +31,8 @@ namespace TapasApp.Tests
             UiDriver.ClickRibbonItem(Window, "Connect CAN");
         }
 
-        // A diagnostics screen's grid, bound, as its tab shows it.
-        public GridControl Grid<T>(string tab) where T : Control
-        {
-            DtcDiagnosticsControl_svcu.kDtcDiagnosticInitialized = ParameterDiagnosticsControl.kParameterDiagnosticInitialized = false;
-            UiDriver.All(Window).OfType<TabControl>().First().SelectedTab = UiDriver.All(Window).OfType<TabPage>().Single(p => p.Text == tab);
-            GridControl grid = UiDriver.Grid(UiDriver.All(Window).OfType<T>().Single());
-            UiDriver.WaitFor(() => grid.DataSource is IBindingList);
-            return grid;
-        }
+        // A diagnostics screen's grid.
+        public GridControl Grid<T>() where T : Control => UiDriver.Grid(UiDriver.All(Window).OfType<T>().Single());
 
         public static object[] Column(GridControl grid, string field) => Enumerable.Range(0, grid.View.DataRowCount)
             .Select(i => grid.View.GetRowCellValue(i, grid.View.Columns.First(c => c.FieldName == field))).ToArray();
@@ -133,8 +127,8 @@ namespace TapasApp.Tests
                 // A count that reaches the limit takes the ECU's severity, one below it shows NoError.
                 using (var bench = new EcuBench("dtc 1 5 2", "dtc 2 7 3", "dtc 3 4 3"))
                 {
-                    GridControl grid = bench.Grid<DtcDiagnosticsControl_svcu>("DTC Diagnostics");
-                    UiDriver.ClickRibbonItem(bench.Window, "Read DTCs");
+                    UiDriver.ClickRibbonItem(bench.Window, "Read DTCs");   // before the screen was ever shown
+                    GridControl grid = bench.Grid<DtcDiagnosticsControl_svcu>();
                     Assert.Equal(new object[] { "FaultLevel1", "FaultLevel2", "NoError" }, EcuBench.Column(grid, "severity"));
                     Assert.Equal(new object[] { "5", "7", "4" }, EcuBench.Column(grid, "count_limit"));
 
@@ -166,8 +160,8 @@ namespace TapasApp.Tests
                 AddParameters("0x20001000", "0x20001004");
                 using (var bench = new EcuBench("mem 20001000 00000082", "mem 20001004 00000050"))
                 {
-                    GridControl grid = bench.Grid<ParameterDiagnosticsControl>("Parameter Diagnostics");
-                    UiDriver.ClickRibbonItem(bench.Window, "Read Parameters");
+                    UiDriver.ClickRibbonItem(bench.Window, "Read Parameters");   // before the screen was ever shown
+                    GridControl grid = bench.Grid<ParameterDiagnosticsControl>();
                     Assert.Equal(new object[] { "25", "0" }, EcuBench.Column(grid, "default_val"));   // raw x 0.5 - 40
 
                     UiDriver.EditCell(grid, 0, "Current Value", "30");
@@ -190,8 +184,8 @@ namespace TapasApp.Tests
                 AddParameters("0x20001000", "0x20009000", "0x20001004");
                 using (var bench = new EcuBench("mem 20001000 00000082", "mem 20001004 00000050"))
                 {
-                    GridControl grid = bench.Grid<ParameterDiagnosticsControl>("Parameter Diagnostics");
-                    UiDriver.ClickRibbonItem(bench.Window, "Read Parameters");
+                    UiDriver.ClickRibbonItem(bench.Window, "Read Parameters");   // before the screen was ever shown
+                    GridControl grid = bench.Grid<ParameterDiagnosticsControl>();
                     Assert.Equal(new object[] { "25", null, "1" }, EcuBench.Column(grid, "default_val"));
                     Assert.True(can.nrcShowError);
                     Assert.Equal("Reading 0x20009000: negative answer requestOutOfRange (0x31)", bench.Window.StatusText);

@@ -79,6 +79,7 @@ namespace TapasApp.Tests
             TabPage page = tabs.First(p => All(p).Any(b => b is Button && b.Text == caption));
             ((TabControl)page.Parent).SelectedTab = page;
             All(page).OfType<Button>().First(b => b.Text == caption).PerformClick();
+            Application.DoEvents();   // what the click queued runs, as in the message loop
         }
 
         private static void Type(GridControl grid, int row, string caption, string text)
