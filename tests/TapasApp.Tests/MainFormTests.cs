@@ -13,8 +13,10 @@ namespace TapasApp.Tests
     {
         private static T Screen<T>(Control form) => UiDriver.All(form).OfType<T>().First();
 
+        // The screen's tab is shown, as the user opens it, and its grid bound.
         private static GridControl BoundGrid(Control screen)
         {
+            ((TabControl)screen.Parent.Parent).SelectedTab = (TabPage)screen.Parent;
             GridControl grid = UiDriver.Grid(screen);
             UiDriver.WaitFor(() => grid.DataSource is IBindingList);
             return grid;
@@ -64,15 +66,20 @@ namespace TapasApp.Tests
                     UiDriver.ClickHeader(grid, "DTC ID");
                     Assert.Equal(new object[] { "DTC0", "DTC9", "DTC10" }, Column(grid, "id"));
 
+                    // After a ribbon command's dialog (Import, then Cancel) the focus is not in the grid. A
+                    // click on a row header focuses the grid and that row alone: Delete asks, then removes
+                    // it; the ids are renumbered in row order.
+                    UiDriver.AnswerNextMessageBox(DialogResult.Cancel);
+                    UiDriver.ClickRibbonItem(form, "Import");
+                    UiDriver.ClickRowHeader(grid, 1);   // DTC9
+                    UiDriver.AnswerNextMessageBox(DialogResult.Yes);
+                    UiDriver.PressKey(form, Keys.Delete);
+                    Assert.Equal("Delete row?", UiDriver.LastMessage);
+                    Assert.Equal(new object[] { "DTC0", "DTC1" }, Column(grid, "id"));
+
                     // The next id follows the last row's number.
                     UiDriver.AddRow(grid, ("Name", "Overheat"), ("Fault Severity", "FaultLevel2"));
-                    Assert.Equal("DTC11", Column(grid, "id")[3]);
-
-                    // Delete after the confirmation; the ids are renumbered in row order.
-                    UiDriver.ClickButtonCell(grid, 1, "Name"); // selects DTC9
-                    UiDriver.AnswerNextMessageBox(DialogResult.Yes);
-                    UiDriver.PressKey(grid, Keys.Delete);
-                    Assert.Equal(new object[] { "DTC0", "DTC1", "DTC2" }, Column(grid, "id"));
+                    Assert.Equal("DTC2", Column(grid, "id")[2]);
 
                     UiDriver.ClickRibbonItem(form, "Save");
                 }
@@ -106,11 +113,11 @@ namespace TapasApp.Tests
                     // A cleaned name that already exists keeps the row from being committed.
                     UiDriver.AddRow(grid, ("Name", "Speed"));
                     Assert.Equal(2, grid.View.DataRowCount);
-                    UiDriver.PressKey(grid, Keys.Escape);
+                    UiDriver.PressKey(form, Keys.Escape);
 
                     UiDriver.ClickButtonCell(grid, 0, "Name");
                     UiDriver.AnswerNextMessageBox(DialogResult.Yes);
-                    UiDriver.PressKey(grid, Keys.Delete);
+                    UiDriver.PressKey(form, Keys.Delete);
                     UiDriver.ClickRibbonItem(form, "Save");
                 }
                 using (var ctx = new DbEntities())

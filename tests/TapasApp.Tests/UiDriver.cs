@@ -18,13 +18,13 @@ namespace TapasApp.Tests
 
         public static string LastMessage { get; private set; }
 
-        /// <summary>Answers the next message box on this thread (a modal form under Mono).</summary>
+        /// <summary>Answers the next message box or file dialog on this thread (a modal form under Mono).</summary>
         public static void AnswerNextMessageBox(DialogResult answer)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
                 if (box == null)
                     return;
                 timer.Dispose();
@@ -61,17 +61,20 @@ namespace TapasApp.Tests
             LeaveRow(grid.Table);
         }
 
-        public static void PressKey(GridControl grid, Keys key)
+        /// <summary>Presses the key in the control that has the keyboard focus.</summary>
+        public static void PressKey(Control form, Keys key)
         {
-            grid.Table.Focus();
-            Message m = Message.Create(grid.Table.Handle, 0x100, (IntPtr)key, IntPtr.Zero); // WM_KEYDOWN
-            if (!grid.Table.PreProcessMessage(ref m))
-                WndProc(grid.Table, m);
+            Control focused = All(form).LastOrDefault(c => c.Focused) ?? form;
+            Message m = Message.Create(focused.Handle, 0x100, (IntPtr)key, IntPtr.Zero); // WM_KEYDOWN
+            if (!focused.PreProcessMessage(ref m))
+                WndProc(focused, m);
         }
 
         public static void ClickHeader(GridControl grid, string caption) => Click(grid, -1, caption);
 
         public static void ClickButtonCell(GridControl grid, int row, string caption) => Click(grid, row, caption);
+
+        public static void ClickRowHeader(GridControl grid, int row) => Click(grid, row, null);
 
         public static void ClickRibbonItem(Control form, string caption)
         {
@@ -108,7 +111,7 @@ namespace TapasApp.Tests
         private static void Click(GridControl grid, int row, string caption)
         {
             DataGridView t = grid.Table;
-            System.Drawing.Rectangle cell = t.GetCellDisplayRectangle(Column(t, caption), row, false);
+            System.Drawing.Rectangle cell = t.GetCellDisplayRectangle(caption == null ? -1 : Column(t, caption), row, false);
             IntPtr at = (IntPtr)((cell.Y + cell.Height / 2) << 16 | (cell.X + cell.Width / 2));
             WndProc(t, Message.Create(t.Handle, 0x201, (IntPtr)1, at)); // button down, up
             WndProc(t, Message.Create(t.Handle, 0x202, IntPtr.Zero, at));

@@ -160,6 +160,20 @@ namespace DevExpress.XtraGrid
                 }
             }
 
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                // A click on a cell or a row header takes the keyboard focus (which the table under
+                // Mono leaves where it was after a dialog) and makes that row the focused and
+                // selected one (a row header click there selects the row alone).
+                Focus();
+                base.OnMouseDown(e);
+                HitTestInfo hit = HitTest(e.X, e.Y);
+                if (hit.RowIndex >= 0 && hit.RowIndex != CurrentCellAddress.Y && ColumnCount > 0)
+                {
+                    SetCurrentCellAddressCore(System.Math.Max(hit.ColumnIndex, 0), hit.RowIndex, true, false, true);
+                }
+            }
+
             protected override void OnKeyDown(KeyEventArgs e)
             {
                 grid.RaiseProcessGridKey(e);
