@@ -62,12 +62,10 @@ class CAN
         //----------CAN message init----------
         TPCANMsg dlt;
 
-        // The u8DLC argument is not used; every frame goes out with eight data bytes taken from
-        // au8Data.
         dlt.ID = u32Id;
 
         // Length of data
-        dlt.LEN = 8;
+        dlt.LEN = u8DLC;
 
         // The data set to send in the message
         dlt.DATA = au8Data;
@@ -98,7 +96,7 @@ class CAN
         dlt.ID = u32Id;
 
         // Length of data
-        dlt.LEN = 8;
+        dlt.LEN = u8DLC;
 
         // The data set to send in the message
         dlt.DATA = au8Data;
@@ -118,20 +116,19 @@ class CAN
     //-------------------Receive CAN message-------------------------------
     public bool vdReceiveFrame(uint u32Id, ref byte[] au8Data)
     {
-        // Clears the receive queue first, so only frames arriving after this call can match u32Id.
-        PCANBasic.Reset(go_hPCan);
+        // Frames already in the receive queue count, so an answer that came before this call is
+        // still found.
         TPCANMsg u8MsgBuf;
+        DateTime tm_sys_time = DateTime.Now;
         do
         {
             TPCANStatus u8ret;
             TPCANTimestamp t_sys_time;
-            DateTime tm_sys_time;
             int mscnt;
 
-            tm_sys_time = DateTime.Now;
             mscnt = 0;
-            // Polls until a frame arrives or three seconds pass since the start of this wait; each
-            // frame with another ID restarts the three-second wait.
+            // Polls until a frame arrives or three seconds pass since the start of this call;
+            // frames with another ID do not extend the wait.
             do
             {
                 u8ret = PCANBasic.Read((ushort)go_hPCan, out u8MsgBuf, out t_sys_time);

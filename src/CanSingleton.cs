@@ -256,7 +256,7 @@ namespace TapasApp
             }
             catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is IndexOutOfRangeException || ex is ArgumentException)
             {
-                ShowError(name + " could not be read (records of at most 16 data bytes below address 0x80000000)");
+                ShowError(name + " could not be read");
                 return false;
             }
 

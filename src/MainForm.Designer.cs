@@ -376,6 +376,7 @@ namespace TapasApp
             // 
             this._backgroundWorker1.WorkerSupportsCancellation = true;
             this._backgroundWorker1.DoWork += new System.ComponentModel.DoWorkEventHandler(this._backgroundWorker1_DoWork);
+            this._backgroundWorker1.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this._backgroundWorker1_RunWorkerCompleted);
             // 
             // MainForm
             // 

@@ -48,6 +48,13 @@ namespace TapasApp
             e.Cancel = true;
         }
 
+        private void _backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // The periodic tester present was ticked again while the worker was ending.
+            if (!can.bDeactivateTesterPresent)
+                _backgroundWorker1.RunWorkerAsync();
+        }
+
         private void tabScreens_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The diagnostics screens load their rows the first time they are shown.

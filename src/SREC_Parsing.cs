@@ -153,9 +153,9 @@ namespace TapasApp
                 TotalNumberOfFrames = (int)Math.Ceiling((double)((iCurrPageSize-4) / 7.0)) + 1;
                 iBytesPerPage = ((int)Math.Ceiling((double)((iCurrPageSize - 4) / 7.0)) * 8) + 8;
             };
-            // The length field counts every byte after the two length bytes, and the mask keeps it
-            // within the 12 bits the first frame allows.
-            byte[] PCILenghtBytes = BitConverter.GetBytes(((uint)iBytesPerPage-2) & 0xFFF); 
+            // The length field counts the payload: 0x36, the block counter and the page bytes (258
+            // for a full page), and the mask keeps it within the 12 bits the first frame allows.
+            byte[] PCILenghtBytes = BitConverter.GetBytes(((uint)iCurrPageSize + 2) & 0xFFF); 
             byte[] ConsecutiveFrameCANArray = new byte[iBytesPerPage];
             ConsecutiveFrameCANArray[0] = (byte)(PCILenghtBytes[1] | 0x10);                   //Page PCI code that states the starting of the page(first 4 bits) and the lenght of the page
             ConsecutiveFrameCANArray[1] = PCILenghtBytes[0];                                   //the rest of the page lenghth
@@ -165,12 +165,12 @@ namespace TapasApp
             for (u32Address = 0x04; u32Address < ConsecutiveFrameCANArray.Length; u32Address++)
             {
                 // Every 8th byte opens a continuation frame. Its counter runs 0x21 to 0x2F and
-                // then wraps back to 0x21.
+                // then wraps to 0x20.
                 if ((u32Address % 8) == 0)                            //Setting all the Block PCI bytes
                 {
                     ConsecutiveFrameCANArray[u32Address] = (byte)(i2Bsc);
                     i2Bsc++;
-                    if (i2Bsc == 0x30) i2Bsc = 0x21;
+                    if (i2Bsc == 0x30) i2Bsc = 0x20;
                 }
                 else
                 {
@@ -305,8 +305,7 @@ namespace TapasApp
             return RetArray;
         }
         /// <summary>
-        /// Reads a termination record and stores its address as the program start address. The
-        /// parse goes through int, so addresses at or above 0x80000000 throw.
+        /// Reads a termination record and stores its address as the program start address.
         /// </summary>
         public Arraydataelement ParseStarting_SREC(string line, uint u32AddressCount)
         {
@@ -316,7 +315,7 @@ namespace TapasApp
             string checksum = line.Substring(line.Length - 2, 2);
             string temp = line.Substring(4, (int)u32AddressCount);
 
-            u32StartAddress = Convert.ToUInt32(int.Parse(temp, System.Globalization.NumberStyles.HexNumber));
+            u32StartAddress = UInt32.Parse(temp, System.Globalization.NumberStyles.HexNumber);
             RetArray.checksum = Convert.ToByte(byte.Parse(checksum, System.Globalization.NumberStyles.HexNumber));
             RetArray.address = u32StartAddress;
             RetArray.databytescount = Convert.ToUInt32(int.Parse(dataBytesCount, System.Globalization.NumberStyles.HexNumber));
@@ -364,7 +363,7 @@ namespace TapasApp
             uint u32AddressCount;
             bool S0SREC = false;
             uint databytescountu32;
-            byte[] abyte = new byte[16];
+            byte[] abyte = new byte[256];   // a record's data bytes (at most 252)
             byte abytechecksum;
 
             foreach (var line in lines)
@@ -444,7 +443,7 @@ namespace TapasApp
 
                     // abyte is one buffer reused for every line, so it is cleared here so that
                     // short records do not carry over bytes from the previous line.
-                    for (int j = 0; j < 16; j++)
+                    for (int j = 0; j < abyte.Length; j++)
                     {
                         abyte[j] = 0;
                     }
@@ -458,19 +457,25 @@ namespace TapasApp
                         counter += 2;
                     }
 
-                    addressu32 = Convert.ToUInt32(int.Parse(address, System.Globalization.NumberStyles.HexNumber));
+                    addressu32 = UInt32.Parse(address, System.Globalization.NumberStyles.HexNumber);
                     abytechecksum = Convert.ToByte(byte.Parse(checksumtemp, System.Globalization.NumberStyles.HexNumber));
                     u32TotalBytesCount += databytescountu32 - u32AddressCount / 2 - 1;
-                    SREC_Lines = new Arraydataelement(addressu32, abyte, abytechecksum, databytescountu32 - u32AddressCount / 2 - 1, Count);
-
-                    BlocksArray.Add(SREC_Lines);
+                    // A record of more than 16 data bytes gives a block for each 16 of them, at the
+                    // address of the block's first byte.
+                    uint u32Offset = 0;
+                    do
+                    {
+                        SREC_Lines = new Arraydataelement(addressu32 + u32Offset, abyte.Skip((int)u32Offset).ToArray(), abytechecksum, Math.Min(u32BlockSize, databytescountu32 - u32AddressCount / 2 - 1 - u32Offset), Count);
+                        BlocksArray.Add(SREC_Lines);
+                        u32Offset += u32BlockSize;
+                        Count++;
+                    } while (u32Offset < databytescountu32 - u32AddressCount / 2 - 1);
 
                     // Stores the highest record start address seen, not the last byte address.
                     if (addressu32 >= u32EndAddress)
                     {
                         u32EndAddress = addressu32; // Detect & save the EndAddress for the program
                     }
-                    Count++;
 
                 }
 
@@ -562,7 +567,7 @@ namespace TapasApp
             uint u32AddressCount;
             bool S0SREC = false;
             uint databytescountu32;
-            byte[] abyte = new byte[16];
+            byte[] abyte = new byte[256];   // a record's data bytes (at most 252)
             byte abytechecksum;
 
             foreach (var line in lines)
@@ -628,7 +633,7 @@ namespace TapasApp
                     address = line.Substring(4, (int)u32AddressCount);
                     temp = line.Substring((int)u32AddressCount + 4, (int)((databytescountu32 - u32AddressCount / 2 - 1) * 2));//- address size and checksum
 
-                    for (int i = 0; i < 16; i++)
+                    for (int i = 0; i < abyte.Length; i++)
                     {
                         abyte[i] = 0;
                     }
@@ -640,20 +645,24 @@ namespace TapasApp
                         counter += 2;
                     }
 
-                    addressu32 = Convert.ToUInt32(int.Parse(address, System.Globalization.NumberStyles.HexNumber));
+                    addressu32 = UInt32.Parse(address, System.Globalization.NumberStyles.HexNumber);
                     abytechecksum = Convert.ToByte(byte.Parse(checksumtemp, System.Globalization.NumberStyles.HexNumber));
 
                     u32TotalBytesCount += databytescountu32 - u32AddressCount / 2 - 1;
 
-                    SREC_Lines = new Arraydataelement(addressu32, abyte, abytechecksum, databytescountu32 - u32AddressCount / 2 - 1, Count);
-
-                    BlocksArray.Add(SREC_Lines);
+                    uint u32Offset = 0;
+                    do
+                    {
+                        SREC_Lines = new Arraydataelement(addressu32 + u32Offset, abyte.Skip((int)u32Offset).ToArray(), abytechecksum, Math.Min(u32BlockSize, databytescountu32 - u32AddressCount / 2 - 1 - u32Offset), Count);
+                        BlocksArray.Add(SREC_Lines);
+                        u32Offset += u32BlockSize;
+                        Count++;
+                    } while (u32Offset < databytescountu32 - u32AddressCount / 2 - 1);
 
                     if (addressu32 >= u32EndAddress)
                     {
                         u32EndAddress = addressu32; // Detect & save the EndAddress for the program
                     }
-                    Count++;
 
                 }
 

@@ -91,9 +91,9 @@ namespace TapasApp
 
 
             byte[] addreessArray = BitConverter.GetBytes(signalstart);
-            // Through int, so a negative value goes out as its two's complement: a negative double
-            // cast straight to uint gives 0 on Arm.
-            byte[] writeArray = BitConverter.GetBytes((int)(write_value * 100));
+            // Rounded to hundredths (1.15 * 100 is 114.99...), and through int, so a negative value
+            // goes out as its two's complement: a negative double cast straight to uint gives 0 on Arm.
+            byte[] writeArray = BitConverter.GetBytes((int)Math.Round(write_value * 100));
             if (write_value_flag == true) //Write flag to request execution in ECU
                 addreessArray[3] = (byte)(addreessArray[3] | 0x80);
 

@@ -21,23 +21,28 @@ namespace TapasApp.Helpers
         {
             if(stream is null)
                 stream = File.Open(filePath, FileMode.Open, FileAccess.Read);
-            // Each worksheet in the workbook becomes a DataTable named after its sheet, so the
-            // readers below look tables up by sheet name.
-            var excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
-            var resultDataSet = excelReader.AsDataSet();
-            // The readers run in this fixed order and each saves on its own, so an exception in a
-            // later sheet leaves the earlier sheets already replaced.
-            ReadDoutConfiguration_svcu(resultDataSet);
-            ReadDinConfiguration_svcu(resultDataSet);
-            ReadPoutConfiguration_svcu(resultDataSet);
-            ReadPinConfiguration_svcu(resultDataSet);
-            ReadAinConfiguration_svcu(resultDataSet);
-            ReadCanConfiguration_svcu(resultDataSet);
-            ReadParametersConfiguration_svcu(resultDataSet);
-            ReadDTCsConfiguration_svcu(resultDataSet);
-            // The stream is only closed when every reader succeeds; an exception above leaves it
-            // open.
-            stream.Close();
+            try
+            {
+                // Each worksheet in the workbook becomes a DataTable named after its sheet, so the
+                // readers below look tables up by sheet name.
+                var excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
+                var resultDataSet = excelReader.AsDataSet();
+                // The readers run in this fixed order and each saves on its own, so an exception in a
+                // later sheet leaves the earlier sheets already replaced.
+                ReadDoutConfiguration_svcu(resultDataSet);
+                ReadDinConfiguration_svcu(resultDataSet);
+                ReadPoutConfiguration_svcu(resultDataSet);
+                ReadPinConfiguration_svcu(resultDataSet);
+                ReadAinConfiguration_svcu(resultDataSet);
+                ReadCanConfiguration_svcu(resultDataSet);
+                ReadParametersConfiguration_svcu(resultDataSet);
+                ReadDTCsConfiguration_svcu(resultDataSet);
+            }
+            finally
+            {
+                // Closed when a reader throws, too.
+                stream.Close();
+            }
         }
 
         /// <summary>

@@ -89,9 +89,10 @@ namespace TapasApp.UserForms
             {
                 can.bDeactivateTesterPresent = false;
                 can.background = 1;
-                // The flags are set before this call so the worker sees them when it starts.
-                // RunWorkerAsync throws if the worker is still busy.
-                can.mainForm._backgroundWorker1.RunWorkerAsync(); 
+                // The flags are set before this call so the worker sees them when it starts. A worker
+                // still ending its cancellation is started again by the main window once it has ended.
+                if (!can.mainForm._backgroundWorker1.IsBusy)
+                    can.mainForm._backgroundWorker1.RunWorkerAsync(); 
             }
             else
             {

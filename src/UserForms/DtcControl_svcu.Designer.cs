@@ -17,6 +17,10 @@ namespace TapasApp.UserForms
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                dbContext?.Dispose();
+            }
             base.Dispose(disposing);
         }
 

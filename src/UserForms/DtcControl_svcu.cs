@@ -7,6 +7,7 @@ using TapasApp.DAL;
 using TapasApp.Helpers;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -34,12 +35,18 @@ namespace TapasApp.UserForms
         public void LoadData()
         {
             // A fresh context replaces the old one, so edits not yet saved are dropped.
+            dbContext?.Dispose();
             dbContext = new DbEntities();
             // The continuation is marshalled to the UI thread because it sets the grid's
             // DataSource. Binding to Local lets the context track the grid's adds, edits and
             // deletes.
             dbContext.Dtc_svcu.LoadAsync().ContinueWith(loadTask =>
             {
+                if (loadTask.IsFaulted)
+                {
+                    MessageBox.Show("Error: " + loadTask.Exception.InnerException.GetBaseException().Message);
+                    return;
+                }
                 grdcDtcConfiguration_svcu.DataSource = dbContext.Dtc_svcu.Local.ToBindingList();
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
@@ -85,12 +92,9 @@ namespace TapasApp.UserForms
 
         private void grdDtcConfiguration_svcu_InitNewRow(object sender, InitNewRowEventArgs e)
         {
-            object addr = null;
-            if (grdDtcConfiguration_svcu.DataRowCount > 0)
-            {
-                // Get the last row value of the DTC ID column.
-                addr = grdDtcConfiguration_svcu.GetRowCellValue(grdDtcConfiguration_svcu.DataRowCount - 1, gridColumnDTCID);
-            }
+            // The highest DTC ID of all rows, whatever the grid's sort or filter puts last.
+            object addr = dbContext.Dtc_svcu.Local.Where(d => d.id != null && Regex.IsMatch(d.id, "[0-9]"))
+                .OrderBy(d => int.Parse(Regex.Replace(d.id, "[^0-9]+", string.Empty))).Select(d => d.id).LastOrDefault();
 
             string newAddr = "DTC0";
 
@@ -99,7 +103,7 @@ namespace TapasApp.UserForms
             {
                 // Number of current row
                 int addrVal = int.Parse(Regex.Replace(addr.ToString(), "[^0-9]+", string.Empty));
-                // The last row "DTC7" gives "DTC8". An empty grid starts at "DTC0".
+                // The highest row "DTC7" gives "DTC8". An empty grid starts at "DTC0".
                 newAddr = "DTC" + (addrVal + 1);
             }
 

@@ -39,6 +39,13 @@ namespace TapasApp.UserForms
             // Load data async
             this.dbContext.Dtc_svcu.LoadAsync().ContinueWith(loadTask =>
             {
+                // A failed load is shown, and the screen loads again the next time it is shown.
+                if (loadTask.IsFaulted)
+                {
+                    DtcDiagnosticsControl_svcu.kDtcDiagnosticInitialized = false;
+                    MessageBox.Show("Error: " + loadTask.Exception.InnerException.GetBaseException().Message);
+                    return;
+                }
                 // Bind data to control when loading complete
                
                 this.grdcDtcConfiguration_svcu.DataSource = this.dbContext.Dtc_svcu.Local.ToBindingList();
@@ -101,9 +108,9 @@ namespace TapasApp.UserForms
                 for (int i = 0; i < this.grdDtcConfiguration_svcu.DataRowCount; i++)
                 {
                     object DtcID= this.grdDtcConfiguration_svcu.GetRowCellValue(i, gridColumnID);
-                    // Read before the next write replaces this cell with the unit's count, so the
-                    // comparison below uses the limit the row held before this read.
-                    object DtcErrorCount = this.grdDtcConfiguration_svcu.GetRowCellValue(i, this.gridColumnErrorCountLimit);
+                    // The stored limit: the cell shows the unit's count once a read has written it.
+                    string DtcIDText = Convert.ToString(DtcID);
+                    object DtcErrorCount = dbContext.Dtc_svcu.Where(x => x.id == DtcIDText).AsNoTracking().Select(x => x.count_limit).FirstOrDefault();
 
                     Int32 index = -1;
                     // Non-digits are stripped before parsing, so "DTC12" gives 12.
@@ -118,8 +125,7 @@ namespace TapasApp.UserForms
 
                         if (DtcRow != null)
                         {
-                            // From here on the cell holds the count read from the unit. A later
-                            // call compares against this value, not the database limit.
+                            // From here on the cell shows the count read from the unit.
                             this.grdDtcConfiguration_svcu.SetRowCellValue(i, this.gridColumnErrorCountLimit, DtcRow["ErrorCount"].ToString());
 
                             // When the limit cell is empty, the severity is left as it was.
@@ -183,7 +189,7 @@ namespace TapasApp.UserForms
             }
             can.ClearDiagnosticsInformation();
 
-            MessageBox.Show("Data cleared successfully", "Success", MessageBoxButtons.OKCancel, MessageBoxIcon.Information);
+            MessageBox.Show("Data cleared successfully", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
         }
 

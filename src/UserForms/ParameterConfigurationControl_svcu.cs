@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.Entity;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -46,11 +47,17 @@ namespace TapasApp.UserForms
 
 		public void LoadData()
 		{
+			this.dbContext?.Dispose();
 			this.dbContext = new DbEntities();
 			var t = dbContext.Parameters_svcu.LoadAsync();
-			// The grid is bound on the UI thread once loading ends. The Local binding list keeps
-			// grid edits tracked for SaveChanges.
+			// The grid is bound on the UI thread once loading ends; a failed load is shown. The
+			// Local binding list keeps grid edits tracked for SaveChanges.
 			t.ContinueWith(loadTask => {
+				if (loadTask.IsFaulted)
+				{
+					MessageBox.Show("Error: " + loadTask.Exception.InnerException.GetBaseException().Message);
+					return;
+				}
 				grdcParameterConfiguration.DataSource = dbContext.Parameters_svcu.Local.ToBindingList();
 			}, TaskScheduler.FromCurrentSynchronizationContext());
 		}
@@ -93,20 +100,18 @@ namespace TapasApp.UserForms
 
 		private void grdParameterConfiguration_InitNewRow(object sender, InitNewRowEventArgs e)
 		{
-			object lastParameterId = null;
-			if (this.grdParameterConfiguration.DataRowCount > 0)
-			{
-				lastParameterId = (object)this.grdParameterConfiguration.GetRowCellValue(this.grdParameterConfiguration.DataRowCount - 1, this.gridColumnParameterID);
-			}
+			// The highest ID and the count of all rows, whatever the filter hides or the sort puts last.
+			object lastParameterId = this.dbContext.Parameters_svcu.Local.Where(p => p.id != null && Regex.IsMatch(p.id, "[0-9]"))
+				.OrderBy(p => int.Parse(Regex.Replace(p.id, "[^0-9]+", string.Empty))).Select(p => p.id).LastOrDefault();
 			uint newHwAdress = _initialHwAddress;
 			// Addresses step by 4 bytes from the base, one per existing row: with two rows, the
 			// new row gets 0xF0204008 + 8 = 0xF0204010.
-			newHwAdress += (uint)(4 * this.grdParameterConfiguration.DataRowCount);// COUNTER_ADDRESS_STEP
+			newHwAdress += (uint)(4 * this.dbContext.Parameters_svcu.Local.Count);// COUNTER_ADDRESS_STEP
 			string newParameterId = "ID0";
 			if (lastParameterId != null)
 			{
-				// The next ID comes from the digits of the last row's ID plus one, not from the
-				// row count: "ID7" gives "ID8".
+				// The next ID comes from the digits of the highest ID plus one, not from the row
+				// count: "ID7" gives "ID8".
 				int lastParameterIndex = int.Parse(Regex.Replace(lastParameterId.ToString(), "[^0-9]+", string.Empty));
 				newParameterId = "ID" + (lastParameterIndex + 1).ToString();
 			}
@@ -171,6 +176,8 @@ namespace TapasApp.UserForms
 		{
 			if (disposing && this.components != null)
 				this.components.Dispose();
+			if (disposing)
+				this.dbContext?.Dispose();
 			base.Dispose(disposing);
 		}
 

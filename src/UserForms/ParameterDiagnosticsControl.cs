@@ -32,6 +32,13 @@ namespace TapasApp.UserForms
             dbContext = new DbEntities();
             dbContext.Parameters_svcu.LoadAsync().ContinueWith(loadTask =>
             {
+                // A failed load is shown, and the screen loads again the next time it is shown.
+                if (loadTask.IsFaulted)
+                {
+                    kParameterDiagnosticInitialized = false;
+                    MessageBox.Show("Error: " + loadTask.Exception.InnerException.GetBaseException().Message);
+                    return;
+                }
                 // Runs on the UI context because the grid must be bound on the UI thread.
                 grdcParameterDiagnostics.DataSource = dbContext.Parameters_svcu.Local.ToBindingList();
             }, TaskScheduler.FromCurrentSynchronizationContext());
@@ -69,20 +76,36 @@ namespace TapasApp.UserForms
             {
                 var param = dbContext.Parameters_svcu.Where(x => x.id == ParameterID).AsNoTracking().FirstOrDefault();
 
-                // A resolution of zero becomes 1 so the division below stays finite. The row is
-                // loaded with AsNoTracking, so this change is never saved back to the database.
-                if (float.Parse(param.res) == 0)
+                // An empty or zero resolution becomes 1 so the division below stays finite, and an
+                // empty offset is 0. The row is loaded with AsNoTracking, so these changes are never
+                // saved back to the database.
+                if (string.IsNullOrEmpty(param.res) || float.Parse(param.res) == 0)
                 {
                     param.res = "1";
+                }
+                if (string.IsNullOrEmpty(param.offset_))
+                {
+                    param.offset_ = "0";
                 }
 
                 // The raw value is (display - offset) / res, rounded to the nearest integer.
                 // Example: display 25, offset -40, res 0.5 gives (25 + 40) / 0.5 = 130.
-                can.WriteMemmoryByAddress(colHwAdress.ToString(),
-                    Convert.ToUInt32((val_disp - float.Parse(param.offset_)) / float.Parse(param.res)));
+                uint rawValue;
+                try
+                {
+                    rawValue = Convert.ToUInt32((val_disp - float.Parse(param.offset_)) / float.Parse(param.res));
+                }
+                catch (OverflowException)
+                {
+                    // Below the offset the raw value would be negative: nothing is sent and the
+                    // row stays marked.
+                    MessageBox.Show("Error: " + val_disp + " is out of the range of " + ParameterID);
+                    return;
+                }
+                can.WriteMemmoryByAddress(colHwAdress.ToString(), rawValue);
             }
-            // The row is unmarked after a send, even when it has no address.
-            _markedRows.Remove(grdParameterDiagnostics.FocusedRowHandle);
+            // The row is unmarked after a send, even when it has no address, however often it was edited.
+            _markedRows.RemoveAll(handle => handle == grdParameterDiagnostics.FocusedRowHandle);
             grdParameterDiagnostics.RefreshRow(grdParameterDiagnostics.FocusedRowHandle);
         }
 
@@ -132,9 +155,10 @@ namespace TapasApp.UserForms
                 if ((colHexAdress != null) && !can.nrcShowError)
                 {
                     uint? res = can.ReadMemmoryByAddress(colHexAdress.ToString(), false);
-                    // This is the inverse of the write path: 130 * 0.5 + (-40) = 25. A null read
-                    // makes the whole expression null, so the cell is cleared.
-                    grdParameterDiagnostics.SetRowCellValue(i, gridColumnCurrentValue, res * float.Parse(param.res) + float.Parse(param.offset_));
+                    // This is the inverse of the write path: 130 * 0.5 + (-40) = 25, an empty resolution
+                    // counting as 1 and an empty offset as 0. A null read makes the whole expression
+                    // null, so the cell is cleared.
+                    grdParameterDiagnostics.SetRowCellValue(i, gridColumnCurrentValue, res * float.Parse(string.IsNullOrEmpty(param.res) ? "1" : param.res) + float.Parse(string.IsNullOrEmpty(param.offset_) ? "0" : param.offset_));
                 }
             }
             _readDataFromECU = false;

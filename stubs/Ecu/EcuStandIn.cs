@@ -49,7 +49,6 @@ namespace Ecu
         private List<byte> rxData;
         private int rxRemaining;
         private byte rxSequence;
-        private bool rxCountsPci;
 
         // An answer waiting for the tester's flow control
         private byte[] txPending;
@@ -199,9 +198,6 @@ namespace Ecu
                     rxRemaining = ((data[0] & 0x0F) << 8 | data[1]) - 6;
                     rxData = data.Skip(2).Take(6).ToList();
                     rxSequence = 1;
-                    // The flash tool's TransferData length counts the consecutive frames' PCI
-                    // bytes too, and its sequence numbers wrap from 0x2F to 0x21.
-                    rxCountsPci = data[2] == 0x36;
                     answer.Add(Frame(new byte[] { 0x30, 0x00, 0x00 }, kAnswerGapMs));
                     break;
                 case 2: // consecutive frame
@@ -212,9 +208,9 @@ namespace Ecu
                         rxData = null; // lost frame: the request is dropped
                         break;
                     }
-                    rxSequence = (byte)(rxCountsPci ? rxSequence % 15 + 1 : (rxSequence + 1) & 0x0F);
-                    rxData.AddRange(data.Skip(1).Take(rxCountsPci ? 7 : Math.Min(7, rxRemaining)));
-                    rxRemaining -= rxCountsPci ? 8 : 7;
+                    rxSequence = (byte)((rxSequence + 1) & 0x0F);
+                    rxData.AddRange(data.Skip(1).Take(Math.Min(7, rxRemaining)));
+                    rxRemaining -= 7;
                     if (rxRemaining <= 0)
                     {
                         byte[] request = rxData.ToArray();

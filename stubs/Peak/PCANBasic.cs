@@ -1,9 +1,7 @@
 // Stand-in for the PEAK PCAN-Basic driver API (a device's driver), written from what CAN.cs
 // calls. It models one CAN channel with the ECU stand-in (stubs/Ecu) on the bus: each written
 // frame goes to the ECU at once, and each answer frame arrives on the bus at a later time.
-// Read returns the oldest arrived frame. Reset drops the frames that have arrived, except the
-// answers to the last frame written: the program is taken to reset before its own answer comes,
-// however the host schedules it.
+// Read returns the oldest arrived frame.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -37,7 +35,6 @@ namespace Peak.Can.Basic
         private class BusFrame
         {
             public double Arrival;
-            public long Cause;          // Number of the written frame this one answers
             public TPCANMsg Msg;
         }
 
@@ -47,7 +44,6 @@ namespace Peak.Can.Basic
         private static EcuStandIn ecu;
         private static bool baudrateMatches;
         private static double lastArrival;
-        private static long writes;
 
         private static double Now { get { return clock.Elapsed.TotalMilliseconds; } }
 
@@ -84,14 +80,13 @@ namespace Peak.Can.Basic
                 if (!baudrateMatches)
                     return TPCANStatus.PCAN_ERROR_OK;
                 byte[] data = new byte[8];
-                Array.Copy(msg.DATA, data, Math.Min(8, msg.DATA.Length));
+                Array.Copy(msg.DATA, data, Math.Min(msg.LEN, msg.DATA.Length));
                 double now = Now;
-                writes++;
                 foreach (EcuFrame answer in ecu.Receive(msg.ID, data))
                 {
                     lastArrival = Math.Max(lastArrival, now) + answer.GapMs;
                     TPCANMsg frame = new TPCANMsg { ID = answer.Id, LEN = 8, DATA = answer.Data, MSGTYPE = TPCANMessageType.PCAN_MESSAGE_STANDARD };
-                    queue.Add(new BusFrame { Arrival = lastArrival, Cause = writes, Msg = frame });
+                    queue.Add(new BusFrame { Arrival = lastArrival, Msg = frame });
                 }
                 return TPCANStatus.PCAN_ERROR_OK;
             }
@@ -110,18 +105,6 @@ namespace Peak.Can.Basic
                 msg = queue[0].Msg;
                 timestamp.millis = (uint)queue[0].Arrival;
                 queue.RemoveAt(0);
-                return TPCANStatus.PCAN_ERROR_OK;
-            }
-        }
-
-        public static TPCANStatus Reset(ushort channel)
-        {
-            lock (sync)
-            {
-                if (ecu == null || channel != PCAN_CHANNEL1)
-                    return TPCANStatus.PCAN_ERROR_INITIALIZE;
-                double now = Now;
-                queue.RemoveAll(f => f.Arrival <= now && f.Cause != writes);
                 return TPCANStatus.PCAN_ERROR_OK;
             }
         }

@@ -88,10 +88,38 @@ namespace TapasApp.Tests
                 can.connectionStatusControl._chkSuppress.Checked = true;
                 Thread.Sleep(2500);   // the next one asks for no answer
                 Assert.False(can.ReceiveFrame(CanSingleton.u32ReceiveID_DIAG_APP, ref frame));
+                // Ticked again before the cancelled worker has ended: it starts again once it has.
+                can.connectionStatusControl._chkPeriodicTester.Checked = false;
+                can.connectionStatusControl._chkPeriodicTester.Checked = true;
+                var worker = bench.Window._backgroundWorker1;
+                UiDriver.WaitFor(() => worker.IsBusy && !worker.CancellationPending);
                 can.connectionStatusControl._chkPeriodicTester.Checked = false;
 
                 UiDriver.ClickRibbonItem(bench.Window, "Disconnect CAN");
                 Assert.True(can.CAN_Connection.vdIsEmpty());
+            }
+        }
+
+        [Fact]
+        public void AReceiveTakesAnAnswerAlreadyThereAndEndsThreeSecondsAfterItStarts()
+        {
+            using (var bench = new EcuBench())
+            {
+                byte[] testerPresent = { 0x02, 0x3E, 0x00, 0x55, 0x55, 0x55, 0x55, 0x55 }, frame = new byte[8];
+                Assert.True(can.CAN_Connection.vdSendFrame(0x7E0, 8, testerPresent));
+                Thread.Sleep(200);   // the answer has arrived before the receive starts
+                Assert.True(can.CAN_Connection.vdReceiveFrame(0x7E8, ref frame));
+                Assert.Equal(new byte[] { 0x02, 0x7E, 0x00 }, frame.Take(3));
+
+                // Steady answers on 0x7E8 while 0x123 never comes.
+                bool stop = false;
+                var traffic = new Thread(() => { for (int i = 0; i < 50 && !Volatile.Read(ref stop); i++) { can.CAN_Connection.vdSendFrame(0x7E0, 8, testerPresent); Thread.Sleep(200); } });
+                traffic.Start();
+                var clock = Stopwatch.StartNew();
+                Assert.False(can.CAN_Connection.vdReceiveFrame(0x123, ref frame));
+                Volatile.Write(ref stop, true);
+                traffic.Join();
+                Assert.InRange(clock.ElapsedMilliseconds, 2900, 4500);
             }
         }
 
@@ -131,6 +159,9 @@ namespace TapasApp.Tests
                     GridControl grid = bench.Grid<DtcDiagnosticsControl_svcu>();
                     Assert.Equal(new object[] { "FaultLevel1", "FaultLevel2", "NoError" }, EcuBench.Column(grid, "severity"));
                     Assert.Equal(new object[] { "5", "7", "4" }, EcuBench.Column(grid, "count_limit"));
+                    // A second read still compares against the limits, not the counts shown.
+                    UiDriver.ClickRibbonItem(bench.Window, "Read DTCs");
+                    Assert.Equal(new object[] { "FaultLevel1", "FaultLevel2", "NoError" }, EcuBench.Column(grid, "severity"));
 
                     UiDriver.AnswerNextMessageBox(DialogResult.OK);
                     UiDriver.ClickRibbonItem(bench.Window, "Clear DTCs");
@@ -158,11 +189,16 @@ namespace TapasApp.Tests
             using (new TestDatabase())
             {
                 AddParameters("0x20001000", "0x20001004");
-                using (var bench = new EcuBench("mem 20001000 00000082", "mem 20001004 00000050"))
+                using (var ctx = new DbEntities())   // added with a name alone: no resolution, no offset
+                {
+                    ctx.Parameters_svcu.Add(new Parameters_svcu { id = "ID2", address = "0x20001008" });
+                    ctx.SaveChanges();
+                }
+                using (var bench = new EcuBench("mem 20001000 00000082", "mem 20001004 00000050", "mem 20001008 0000000A"))
                 {
                     UiDriver.ClickRibbonItem(bench.Window, "Read Parameters");   // before the screen was ever shown
                     GridControl grid = bench.Grid<ParameterDiagnosticsControl>();
-                    Assert.Equal(new object[] { "25", "0" }, EcuBench.Column(grid, "default_val"));   // raw x 0.5 - 40
+                    Assert.Equal(new object[] { "25", "0", "10" }, EcuBench.Column(grid, "default_val"));   // raw x 0.5 - 40, raw
 
                     UiDriver.EditCell(grid, 0, "Current Value", "30");
                     UiDriver.AnswerNextMessageBox(DialogResult.Yes);
@@ -170,8 +206,20 @@ namespace TapasApp.Tests
                     Assert.Equal("Send to ECU?", UiDriver.LastMessage);
                     Assert.Equal((byte)140, bench.Memory(0x20001003));   // (30 + 40) / 0.5
 
+                    // A value below the offset has no raw value: it is refused and nothing is sent.
+                    UiDriver.EditCell(grid, 1, "Current Value", "-50");
+                    UiDriver.AnswerNextMessageBox(DialogResult.Yes, 2);
+                    UiDriver.ClickButtonCell(grid, 1, "Action");
+                    Assert.Equal("Error: -50 is out of the range of ID1", UiDriver.LastMessage);
+                    Assert.Equal((byte)0x50, bench.Memory(0x20001007));
+
+                    UiDriver.EditCell(grid, 2, "Current Value", "12");
+                    UiDriver.AnswerNextMessageBox(DialogResult.Yes);
+                    UiDriver.ClickButtonCell(grid, 2, "Action");
+                    Assert.Equal((byte)12, bench.Memory(0x2000100B));
+
                     UiDriver.ClickRibbonItem(bench.Window, "Read Parameters");
-                    Assert.Equal(new object[] { "30", "0" }, EcuBench.Column(grid, "default_val"));
+                    Assert.Equal(new object[] { "30", "0", "12" }, EcuBench.Column(grid, "default_val"));
                 }
             }
         }

@@ -63,6 +63,29 @@ namespace TapasApp.Tests
         }
 
         [Fact]
+        public void RecordsOfThirtyTwoBytesAtAddressesFrom0x80000000AreFlashed()
+        {
+            using (var bench = new EcuBench())
+            {
+                var data = Enumerable.Range(0, 64).Select(i => (byte)(i * 3)).ToArray();
+                string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".s37");
+                File.WriteAllLines(path, new[] { Rec(3, 4, 0x80000000, data.Take(32).ToArray()),
+                    Rec(3, 4, 0x80000020, data.Skip(32).ToArray()), Rec(7, 4, 0x80000000, new byte[0]) });
+                try
+                {
+                    Assert.True(bench.Can.FlashSrec(path));
+                }
+                finally
+                {
+                    File.Delete(path);
+                }
+                for (uint i = 0; i < 64; i++)
+                    Assert.Equal(data[i], bench.Memory(0x80000000 + i));
+                Assert.Contains("start 80000000", File.ReadAllLines(bench.StatePath));
+            }
+        }
+
+        [Fact]
         public void AFileThatIsNotAnSRecordIsRefusedWithAMessage()
         {
             using (var bench = new EcuBench())

@@ -48,6 +48,30 @@ namespace TapasApp.Tests
         }
 
         [Fact]
+        public void AScreenWhoseRowsCannotBeLoadedSaysSo()
+        {
+            DtcDiagnosticsControl_svcu.kDtcDiagnosticInitialized = false;
+            using (new TestDatabase())
+            {
+                using (var ctx = new DbEntities())
+                    ctx.Database.ExecuteSqlCommand("DROP TABLE Dtc_svcu; DROP TABLE Parameters_svcu");
+                using (var form = new MainForm())
+                {
+                    UiDriver.AnswerNextMessageBox(DialogResult.OK, 2);
+                    form.Show();
+                    UiDriver.WaitFor(() => (UiDriver.LastMessage ?? "").Contains("no such table: Parameters_svcu"));
+                    Assert.False(UiDriver.Grid(Screen<DtcControl_svcu>(form)).DataSource is IBindingList);
+                    Assert.False(UiDriver.Grid(Screen<ParameterConfigurationControl_svcu>(form)).DataSource is IBindingList);
+
+                    UiDriver.AnswerNextMessageBox(DialogResult.OK);
+                    Screen<TabControl>(form).SelectedIndex = 3;   // DTC diagnostics
+                    UiDriver.WaitFor(() => UiDriver.LastMessage.Contains("no such table: Dtc_svcu"));
+                    Assert.False(DtcDiagnosticsControl_svcu.kDtcDiagnosticInitialized);   // tried again when next shown
+                }
+            }
+        }
+
+        [Fact]
         public void DtcConfigurationAddsSortsDeletesAndSaves()
         {
             using (new TestDatabase())
@@ -77,7 +101,8 @@ namespace TapasApp.Tests
                     Assert.Equal("Delete row?", UiDriver.LastMessage);
                     Assert.Equal(new object[] { "DTC0", "DTC1" }, Column(grid, "id"));
 
-                    // The next id follows the last row's number.
+                    // The next id follows the highest number, wherever the sort puts it.
+                    UiDriver.ClickHeader(grid, "DTC ID");   // descending: DTC0 is the last row
                     UiDriver.AddRow(grid, ("Name", "Overheat"), ("Fault Severity", "FaultLevel2"));
                     Assert.Equal("DTC2", Column(grid, "id")[2]);
 
@@ -115,15 +140,22 @@ namespace TapasApp.Tests
                     Assert.Equal(2, grid.View.DataRowCount);
                     UiDriver.PressKey(form, Keys.Escape);
 
-                    UiDriver.ClickButtonCell(grid, 0, "Name");
+                    // Names sorted descending put ID0 last; the new row follows the highest id and address.
+                    UiDriver.ClickHeader(grid, "Name");
+                    UiDriver.ClickHeader(grid, "Name");
+                    UiDriver.AddRow(grid, ("Name", "rpm"));
+                    Assert.Equal(new object[] { "ID1", "ID0", "ID2" }, Column(grid, "id"));
+                    Assert.Equal("0xF0204010", Column(grid, "address")[2]);
+
+                    UiDriver.ClickButtonCell(grid, 0, "Name");   // SPEED
                     UiDriver.AnswerNextMessageBox(DialogResult.Yes);
                     UiDriver.PressKey(form, Keys.Delete);
                     UiDriver.ClickRibbonItem(form, "Save");
                 }
                 using (var ctx = new DbEntities())
                 {
-                    var row = ctx.Parameters_svcu.Single();
-                    Assert.Equal(new[] { "ID0", "0xF0204008", "SPEED" }, new[] { row.id, row.address, row.name });
+                    var rows = ctx.Parameters_svcu.OrderBy(p => p.id).ToList();
+                    Assert.Equal(new[] { "ID0", "0xF0204008", "MAXTEMP1", "ID1", "0xF020400C", "RPM" }, rows.SelectMany(r => new[] { r.id, r.address, r.name }));
                 }
             }
         }

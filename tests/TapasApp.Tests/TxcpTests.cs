@@ -70,8 +70,10 @@ namespace TapasApp.Tests
                 Assert.Equal(new[] { 3000f, -12.34f, 0f, 1f }, Read(txcp, signals));
 
                 txcp.QuerySignalValue("DoorOpen", true, -7.5);
-                Assert.Equal(new[] { 3000f, -12.34f, -7.5f, 1f }, Read(txcp, signals));
+                txcp.QuerySignalValue("Lamp", true, 1.15);   // 114.99999... hundredths
+                Assert.Equal(new[] { 3000f, -12.34f, -7.5f, 1.15f }, Read(txcp, signals));
                 Assert.Contains("mem 20001024 FFFFFD12", File.ReadAllText(state));
+                Assert.Contains("mem 20001034 00000073", File.ReadAllText(state));
             }
             finally
             {

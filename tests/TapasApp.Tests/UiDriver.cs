@@ -18,16 +18,19 @@ namespace TapasApp.Tests
 
         public static string LastMessage { get; private set; }
 
-        /// <summary>Answers the next message box or file dialog on this thread (a modal form under Mono).</summary>
-        public static void AnswerNextMessageBox(DialogResult answer)
+        /// <summary>Answers the next message boxes or file dialogs on this thread (modal forms under Mono).</summary>
+        public static void AnswerNextMessageBox(DialogResult answer, int boxes = 1)
         {
             var timer = new Timer { Interval = 50 };
+            Form answered = null;
             timer.Tick += (s, e) =>
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f != answered);
                 if (box == null)
                     return;
-                timer.Dispose();
+                if (--boxes == 0)
+                    timer.Dispose();
+                answered = box;
                 LastMessage = (string)box.GetType().GetField("msgbox_text", Hidden)?.GetValue(box) ?? box.Text;
                 box.DialogResult = answer;
             };

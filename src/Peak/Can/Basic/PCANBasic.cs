@@ -105,7 +105,7 @@ namespace Peak.Can.Basic
         /// <summary>
         /// 5 kBit/sec
         /// </summary>
-        PCAN_BAUD_5K = 0x7F1C
+        PCAN_BAUD_5K = 0x7F7F
     }
 
     /// <summary>
