@@ -128,7 +128,7 @@ namespace TapasApp.UserForms
                             // From here on the cell shows the count read from the unit.
                             this.grdDtcConfiguration_svcu.SetRowCellValue(i, this.gridColumnErrorCountLimit, DtcRow["ErrorCount"].ToString());
 
-                            // When the limit cell is empty, the severity is left as it was.
+                            // When no limit is stored, the severity is left as it was.
                             if (DtcErrorCount != null)
                             {
                                 int? DtcErrorCountValueInt = Helpers.Helpers.ToNullableInt(DtcErrorCount.ToString());
