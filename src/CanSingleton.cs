@@ -226,7 +226,7 @@ namespace TapasApp
         }
         #endregion
 
-        #region Flash (J9)
+        #region Flash
         /// <summary>
         /// Flashes an S-record file: programming session, RequestDownload, each page as
         /// SREC_Parsing frames it (TransferData), the start address frame, RequestTransferExit

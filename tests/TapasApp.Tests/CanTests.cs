@@ -63,7 +63,7 @@ namespace TapasApp.Tests
         static readonly CanSingleton can = CanSingleton.Instance();
 
         [Fact]
-        public void J6_SessionsResetPeriodicTesterPresentAndDisconnect()
+        public void SessionsResetPeriodicTesterPresentAndDisconnect()
         {
             using (var bench = new EcuBench("baud 500"))
             {
@@ -142,7 +142,7 @@ namespace TapasApp.Tests
         }
 
         [Fact]
-        public void J7_ReadsDtcsAgainstTheirLimitsClearsAndReadsAgain()
+        public void ReadsDtcsAgainstTheirLimitsClearsAndReadsAgain()
         {
             using (new TestDatabase())
             {
@@ -184,7 +184,7 @@ namespace TapasApp.Tests
         }
 
         [Fact]
-        public void J8_ReadsScaledValuesAndSendsAChangedOneUnscaled()
+        public void ReadsScaledValuesAndSendsAChangedOneUnscaled()
         {
             using (new TestDatabase())
             {
@@ -242,7 +242,7 @@ namespace TapasApp.Tests
         }
 
         [Fact]
-        public void J12_ReadsDtcsAndMemoryOverAPseudoTerminalPair()
+        public void ReadsDtcsAndMemoryOverAPseudoTerminalPair()
         {
             Assert.True((Environment.GetEnvironmentVariable("LD_PRELOAD") ?? "").Contains("libptymodem.so"),
                 "Mono's SerialPort opens a pty only with stubs/EcuSerial's libptymodem.so in LD_PRELOAD");

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace TapasApp.Tests
 {
-    // Import (J2) and export (J3) of the configuration workbook through ExcelHelper, as the main window calls it.
+    // Import and export of the configuration workbook through ExcelHelper, as the main window calls it.
     public class ExcelTests : IDisposable
     {
         readonly TestDatabase db = new TestDatabase();

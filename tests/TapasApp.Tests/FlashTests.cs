@@ -39,7 +39,7 @@ namespace TapasApp.Tests
         }
 
         [Fact]
-        public void J9_FlashedBytesLandAtTheFileAddresses()
+        public void FlashedBytesLandAtTheFileAddresses()
         {
             using (var bench = new EcuBench())
             {

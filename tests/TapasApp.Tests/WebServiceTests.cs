@@ -24,7 +24,7 @@ namespace TapasApp.Tests
             public override void OperationCompleted() => Done.Set();
         }
 
-        // Runs J11 in a fresh working directory holding TMP/CyreNixLog_Out.zip and my.cfg.
+        // Sends the log in a fresh working directory holding TMP/CyreNixLog_Out.zip and my.cfg.
         static string SendLog(string coreCfg)
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
