@@ -62,7 +62,7 @@ namespace TapasApp
         {
             // Copies only the first databytescount bytes; a count above 16 or a shorter target
             // array throws.
-            Array.Copy(abyte, DataByte, (long)databytescount);
+            Array.Copy(abyte, DataByte, databytescount);
         }
 
         //------------- Calculate the check sum byte of data bytes and address---------------

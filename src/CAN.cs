@@ -131,7 +131,7 @@ class CAN
             // frames with another ID do not extend the wait.
             do
             {
-                u8ret = PCANBasic.Read((ushort)go_hPCan, out u8MsgBuf, out t_sys_time);
+                u8ret = PCANBasic.Read(go_hPCan, out u8MsgBuf, out t_sys_time);
                 mscnt = (int)((DateTime.Now - tm_sys_time).TotalMilliseconds);
             } while (u8ret == TPCANStatus.PCAN_ERROR_QRCVEMPTY && mscnt < 3000);
 

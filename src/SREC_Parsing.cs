@@ -150,8 +150,8 @@ namespace TapasApp
             {
                 // Example: 256 page bytes give ceil(252 / 7) = 36 continuation frames plus the
                 // first one, so 37 frames and 296 array bytes.
-                TotalNumberOfFrames = (int)Math.Ceiling((double)((iCurrPageSize-4) / 7.0)) + 1;
-                iBytesPerPage = ((int)Math.Ceiling((double)((iCurrPageSize - 4) / 7.0)) * 8) + 8;
+                TotalNumberOfFrames = (int)Math.Ceiling((iCurrPageSize - 4) / 7.0) + 1;
+                iBytesPerPage = ((int)Math.Ceiling((iCurrPageSize - 4) / 7.0) * 8) + 8;
             };
             // The length field counts the payload: 0x36, the block counter and the page bytes (258
             // for a full page), and the mask keeps it within the 12 bits the first frame allows.
@@ -285,8 +285,8 @@ namespace TapasApp
             string checksum = line.Substring(line.Length - 2, 2);
 
             RetArray.databytescount = UInt32.Parse(dataBytesCount, System.Globalization.NumberStyles.HexNumber);
-            RetArray.address = Convert.ToUInt32(int.Parse(line.Substring(4, 4), System.Globalization.NumberStyles.HexNumber));
-            RetArray.checksum = Convert.ToByte(byte.Parse(checksum, System.Globalization.NumberStyles.HexNumber));
+            RetArray.address = UInt32.Parse(line.Substring(4, 4), System.Globalization.NumberStyles.HexNumber);
+            RetArray.checksum = byte.Parse(checksum, System.Globalization.NumberStyles.HexNumber);
 
             int counter = 0;
 
@@ -316,9 +316,9 @@ namespace TapasApp
             string temp = line.Substring(4, (int)u32AddressCount);
 
             u32StartAddress = UInt32.Parse(temp, System.Globalization.NumberStyles.HexNumber);
-            RetArray.checksum = Convert.ToByte(byte.Parse(checksum, System.Globalization.NumberStyles.HexNumber));
+            RetArray.checksum = byte.Parse(checksum, System.Globalization.NumberStyles.HexNumber);
             RetArray.address = u32StartAddress;
-            RetArray.databytescount = Convert.ToUInt32(int.Parse(dataBytesCount, System.Globalization.NumberStyles.HexNumber));
+            RetArray.databytescount = UInt32.Parse(dataBytesCount, System.Globalization.NumberStyles.HexNumber);
 
             return RetArray;
         }
@@ -458,7 +458,7 @@ namespace TapasApp
                     }
 
                     addressu32 = UInt32.Parse(address, System.Globalization.NumberStyles.HexNumber);
-                    abytechecksum = Convert.ToByte(byte.Parse(checksumtemp, System.Globalization.NumberStyles.HexNumber));
+                    abytechecksum = byte.Parse(checksumtemp, System.Globalization.NumberStyles.HexNumber);
                     u32TotalBytesCount += databytescountu32 - u32AddressCount / 2 - 1;
                     // A record of more than 16 data bytes gives a block for each 16 of them, at the
                     // address of the block's first byte.
@@ -646,7 +646,7 @@ namespace TapasApp
                     }
 
                     addressu32 = UInt32.Parse(address, System.Globalization.NumberStyles.HexNumber);
-                    abytechecksum = Convert.ToByte(byte.Parse(checksumtemp, System.Globalization.NumberStyles.HexNumber));
+                    abytechecksum = byte.Parse(checksumtemp, System.Globalization.NumberStyles.HexNumber);
 
                     u32TotalBytesCount += databytescountu32 - u32AddressCount / 2 - 1;
 

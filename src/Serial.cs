@@ -50,13 +50,13 @@ namespace TapasApp
 
         public void SetParityBits(uint u32Parity)
         {
-            UARTport.Parity = (Parity)((int)u32Parity);
+            UARTport.Parity = (Parity)u32Parity;
         }
 
         public void SendUART_Frame(Byte[] data)
         {
             // Always sends exactly the first 8 bytes, so data must hold at least 8.
-            UARTport.Write(data, (int)0, (int)8);
+            UARTport.Write(data, 0, 8);
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace TapasApp
             {
                 Byte[] str = new byte[1];
 
-                UARTport.Read(str, (int)0, (int)1);
+                UARTport.Read(str, 0, 1);
   
                 if (str[0] == 0x00)
                 {

@@ -305,20 +305,20 @@ namespace TapasApp.Helpers
                         // The cells are parsed as hexadecimal, so "7E0" gives 0x7E0 = 2016. An
                         // empty or non-hex cell throws here, after the old CAN rows are already
                         // deleted.
-                        CanSingleton.u32TransmitID_DIAG_APP = (uint)Convert.ToUInt32(diag_rx_id, 16);
+                        CanSingleton.u32TransmitID_DIAG_APP = Convert.ToUInt32(diag_rx_id, 16);
                         diag_tx_id = data.Tables[tableName].Rows[i].ItemArray[4].ToString();
-                        CanSingleton.u32ReceiveID_DIAG_APP = (uint)Convert.ToUInt32(diag_tx_id, 16);
+                        CanSingleton.u32ReceiveID_DIAG_APP = Convert.ToUInt32(diag_tx_id, 16);
                         xcp_can_channel = data.Tables[tableName].Rows[i].ItemArray[5].ToString();
                         xcp_rx_id = data.Tables[tableName].Rows[i].ItemArray[6].ToString();
                         // The XCP request, response and heartbeat identifiers are crossed over in
                         // the same way.
-                        TxcpReader.kTxIdRequest = (uint)Convert.ToUInt32(xcp_rx_id, 16);
+                        TxcpReader.kTxIdRequest = Convert.ToUInt32(xcp_rx_id, 16);
                         xcp_tx_id = data.Tables[tableName].Rows[i].ItemArray[7].ToString();
-                        TxcpReader.kRxIdResponse = (uint)Convert.ToUInt32(xcp_tx_id, 16);
+                        TxcpReader.kRxIdResponse = Convert.ToUInt32(xcp_tx_id, 16);
                         xcp_hb_rx_id = data.Tables[tableName].Rows[i].ItemArray[8].ToString();
-                        TxcpReader.kTxIdHeartBeat = (uint)Convert.ToUInt32(xcp_hb_rx_id, 16);
+                        TxcpReader.kTxIdHeartBeat = Convert.ToUInt32(xcp_hb_rx_id, 16);
                         xcp_hb_tx_id = data.Tables[tableName].Rows[i].ItemArray[9].ToString();
-                        TxcpReader.kRxIdHeartBeat = (uint)Convert.ToUInt32(xcp_hb_tx_id, 16);
+                        TxcpReader.kRxIdHeartBeat = Convert.ToUInt32(xcp_hb_tx_id, 16);
                         // Convert.ToInt32 throws on an empty or non-numeric cell. The value is
                         // then stored widened to long.
                         data_Row_Nr = Convert.ToInt32(data.Tables[tableName].Rows[i].ItemArray[10]);

@@ -93,8 +93,8 @@ namespace TapasApp.UserForms
 				// Renumbers by position so a deletion leaves no gaps: row 3 becomes ID3 at
 				// 0xF0204008 + 12 = 0xF0204014.
 				uint newHwAddress = _initialHwAddress + (uint)(4 * index);
-				this.grdParameterConfiguration.SetRowCellValue(index, this.gridColumnParameterID, (object)("ID" + index.ToString()));
-				this.grdParameterConfiguration.SetRowCellValue(index, this.gridColumnHwAddress, (object)("0x" + newHwAddress.ToString("X")));
+				this.grdParameterConfiguration.SetRowCellValue(index, this.gridColumnParameterID, "ID" + index.ToString());
+				this.grdParameterConfiguration.SetRowCellValue(index, this.gridColumnHwAddress, "0x" + newHwAddress.ToString("X"));
 			}
 		}
 
@@ -115,8 +115,8 @@ namespace TapasApp.UserForms
 				int lastParameterIndex = int.Parse(Regex.Replace(lastParameterId.ToString(), "[^0-9]+", string.Empty));
 				newParameterId = "ID" + (lastParameterIndex + 1).ToString();
 			}
-			(sender as GridView).SetRowCellValue(e.RowHandle, this.gridColumnParameterID, (object)newParameterId);
-			(sender as GridView).SetRowCellValue(e.RowHandle, this.gridColumnHwAddress, (object)("0x" + newHwAdress.ToString("X")));
+			(sender as GridView).SetRowCellValue(e.RowHandle, this.gridColumnParameterID, newParameterId);
+			(sender as GridView).SetRowCellValue(e.RowHandle, this.gridColumnHwAddress, "0x" + newHwAdress.ToString("X"));
 		}
 
 		private void grdParameterConfiguration_ValidateRow(object sender, ValidateRowEventArgs e)
@@ -144,7 +144,7 @@ namespace TapasApp.UserForms
 					return;
 				}
 			}
-			gridView.SetRowCellValue(e.RowHandle, this.gridColumnName, (object)newName);
+			gridView.SetRowCellValue(e.RowHandle, this.gridColumnName, newName);
 			e.Valid = true;
 		}
 
