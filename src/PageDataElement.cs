@@ -9,14 +9,9 @@ namespace TapasApp
     /// </summary>
     public class PageDataElement
     {
-        private uint u32BlockSize = 16;
+        private uint u32BlockSize;
         private uint u32StartAddress;
-        private Arraydataelement[] Blocks = new Arraydataelement[0];
-
-        //Initial constructor initializer
-        public PageDataElement()
-        {
-        }
+        private Arraydataelement[] Blocks;
 
         /// <summary>
         /// The array is copied, because the parser fills the same array for every page. The page

@@ -115,11 +115,10 @@ namespace TapasApp
         public byte[] SREC_StartAddressConstructCANFrame()
         {
             byte[] TxCANFrames = new byte[8];
-            byte[] StartAddrArray = new byte[8];
 
             // BitConverter follows machine byte order, which is little-endian on the Windows
             // targets of .NET Framework, so index 3 holds the top address byte.
-            StartAddrArray = BitConverter.GetBytes(Block_Starting_Address.address);
+            byte[] StartAddrArray = BitConverter.GetBytes(Block_Starting_Address.address);
 
             TxCANFrames[0] = 0x01;
             TxCANFrames[1] = 0x36;
@@ -220,9 +219,7 @@ namespace TapasApp
             PageDataElement Page = PagesArray[(int)(u32PageNumber)];
             for (u32Count = 0; u32Count < Page.GetPageLength(); u32Count++)
             {
-                byte[] arraytest = new byte[u32CANFramesPerPage];
-                arraytest = Block_ConstructCANFrame(Page.GetBlockFromPage(u32Count));
-                CanFramelist.Add(arraytest);
+                CanFramelist.Add(Block_ConstructCANFrame(Page.GetBlockFromPage(u32Count)));
             }
             return CanFramelist;
         }
@@ -336,8 +333,7 @@ namespace TapasApp
                 string templine = line.Substring(12);
                 templine = templine.Remove(32);
                 for (var i = 0; i < 32; i+=2){
-                    uint tempuint = UInt32.Parse(templine.Substring(i, 2), System.Globalization.NumberStyles.HexNumber);
-                    tempbytes[i / 2] = (byte)tempuint;
+                    tempbytes[i / 2] = byte.Parse(templine.Substring(i, 2), System.Globalization.NumberStyles.HexNumber);
                 }
                 temp.Add(tempbytes);    
             }
@@ -497,7 +493,7 @@ namespace TapasApp
             u32BlocksNumber = Count;
             uint StartingAddresspage = 0;
             uint numberofpagecount = 0;
-            PageDataElement SinglePage = new PageDataElement();
+            PageDataElement SinglePage;
             uint TotalBlocksInPage;
             uint position = 0;
             Arraydataelement[] blocksInPage = new Arraydataelement[u32PageSize / u32BlockSize];
@@ -508,8 +504,6 @@ namespace TapasApp
             // pages that are not aligned.
             while (position < u32BlocksNumber)         
             {
-                SinglePage = new PageDataElement();
-
                 // Resets all slots to the padding block so that a short final page has no records
                 // left over from the page before.
                 for (BlockCounter = 0; BlockCounter < (u32PageSize / u32BlockSize); BlockCounter++)
@@ -683,7 +677,7 @@ namespace TapasApp
             u32BlocksNumber = Count;
             uint StartingAddresspage = 0;
             uint numberofpagecount = 0;
-            PageDataElement SinglePage = new PageDataElement();
+            PageDataElement SinglePage;
             uint TotalBlocksInPage;
             uint position = 0;
             Arraydataelement[] blocksInPage = new Arraydataelement[u32PageSize / u32BlockSize];
@@ -694,7 +688,6 @@ namespace TapasApp
             // padding blocks.
             while (position < u32BlocksNumber)         
             {
-                SinglePage = new PageDataElement();
                 //Fill blocksInPage array with EmptyBlocks before assigning: fixes page addresses if they are not multiples of page size.
                 for (BlockCounter = 0; BlockCounter < (u32PageSize / u32BlockSize); BlockCounter++)
                 {

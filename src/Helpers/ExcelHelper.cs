@@ -455,8 +455,7 @@ namespace TapasApp.Helpers
                 // Rows start at 1 so that the template's header row stays intact, matching the row
                 // skipped on import. Records are written in the order the database returns them.
                 var i = 1;
-                var Dout_svcu = ctx.Dout_svcu.ToList();
-                foreach (var item in Dout_svcu)
+                foreach (var item in ctx.Dout_svcu.ToList())
                 {
                     workbook.Worksheets["Dout"].Cells[i, 0].PutValue(item.num);
                     workbook.Worksheets["Dout"].Cells[i, 1].PutValue(item.id);
@@ -466,8 +465,7 @@ namespace TapasApp.Helpers
                 }
 
                 i = 1;
-                var Din_svcu = ctx.Din_svcu.ToList();
-                foreach (var item in Din_svcu)
+                foreach (var item in ctx.Din_svcu.ToList())
                 {
                     workbook.Worksheets["Din"].Cells[i, 0].PutValue(item.num);
                     workbook.Worksheets["Din"].Cells[i, 1].PutValue(item.id);
@@ -477,8 +475,7 @@ namespace TapasApp.Helpers
                 }
 
                 i = 1;
-                var Pout_svcu = ctx.Pout_svcu.ToList();
-                foreach (var item in Pout_svcu)
+                foreach (var item in ctx.Pout_svcu.ToList())
                 {
                     workbook.Worksheets["Pout"].Cells[i, 0].PutValue(item.num);
                     workbook.Worksheets["Pout"].Cells[i, 1].PutValue(item.id);
@@ -490,8 +487,7 @@ namespace TapasApp.Helpers
                 }
 
                 i = 1;
-                var Pin_svcu = ctx.Pin_svcu.ToList();
-                foreach (var item in Pin_svcu)
+                foreach (var item in ctx.Pin_svcu.ToList())
                 {
                     workbook.Worksheets["Pin"].Cells[i, 0].PutValue(item.num);
                     workbook.Worksheets["Pin"].Cells[i, 1].PutValue(item.id);
@@ -501,8 +497,7 @@ namespace TapasApp.Helpers
                 }
 
                 i = 1;
-                var Ain_svcu = ctx.Ain_svcu.ToList();
-                foreach (var item in Ain_svcu)
+                foreach (var item in ctx.Ain_svcu.ToList())
                 {
                     workbook.Worksheets["Ain"].Cells[i, 0].PutValue(item.num);
                     workbook.Worksheets["Ain"].Cells[i, 1].PutValue(item.id);
@@ -512,8 +507,7 @@ namespace TapasApp.Helpers
                 }
 
                 i = 1;
-                var Can_svcu = ctx.Can_svcu.ToList();
-                foreach (var item in Can_svcu)
+                foreach (var item in ctx.Can_svcu.ToList())
                 {
                     workbook.Worksheets["CAN"].Cells[i, 0].PutValue(item.name);
                     workbook.Worksheets["CAN"].Cells[i, 1].PutValue(item.rx_id);
@@ -531,8 +525,7 @@ namespace TapasApp.Helpers
 
 
                 i = 1;
-                var Parameters_svcu = ctx.Parameters_svcu.ToList();
-                foreach (var item in Parameters_svcu)
+                foreach (var item in ctx.Parameters_svcu.ToList())
                 {
                     workbook.Worksheets["Parameters"].Cells[i, 0].PutValue(item.address);
                     workbook.Worksheets["Parameters"].Cells[i, 1].PutValue(item.id);
@@ -545,8 +538,7 @@ namespace TapasApp.Helpers
 
                 // This matches the first DTC data row read on import.
                 i = 6;
-                var Dtc_svcu = ctx.Dtc_svcu.ToList();
-                foreach (var item in Dtc_svcu)
+                foreach (var item in ctx.Dtc_svcu.ToList())
                 {
                     workbook.Worksheets["DTCs"].Cells[i, 0].PutValue(item.id);
                     workbook.Worksheets["DTCs"].Cells[i, 1].PutValue(item.name);

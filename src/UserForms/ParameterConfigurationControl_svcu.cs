@@ -49,10 +49,9 @@ namespace TapasApp.UserForms
 		{
 			this.dbContext?.Dispose();
 			this.dbContext = new DbEntities();
-			var t = dbContext.Parameters_svcu.LoadAsync();
 			// The grid is bound on the UI thread once loading ends; a failed load is shown. The
 			// Local binding list keeps grid edits tracked for SaveChanges.
-			t.ContinueWith(loadTask => {
+			dbContext.Parameters_svcu.LoadAsync().ContinueWith(loadTask => {
 				if (loadTask.IsFaulted)
 				{
 					MessageBox.Show("Error: " + loadTask.Exception.InnerException.GetBaseException().Message);
