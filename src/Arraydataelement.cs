@@ -72,7 +72,7 @@ namespace TapasApp
             byte CalcChSum_U8_LOC = 0;
 
             //------------- Calculate the check sum byte---------------
-            for (p = 0; p < 16; p++)
+            for (p = 0; p < abyte.Length; p++)
             { CalcChSum_U8_LOC = (byte)(abyte[p] + CalcChSum_U8_LOC); } // SUM block
             // All 16 bytes are summed even when databytescount is smaller, and only the low byte
             // of the address is added, wrapping modulo 256. Example: data bytes summing to 0x1F0

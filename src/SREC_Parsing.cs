@@ -53,7 +53,7 @@ namespace TapasApp
         public SREC_Parsing(string[] lines)
         {
             bFileSelected = true;
-            for (ushort u16count = 0; u16count < 16; u16count++)
+            for (ushort u16count = 0; u16count < EmptyArray.Length; u16count++)
             {
                 EmptyArray[u16count] = 0xFF;
             }
@@ -234,8 +234,7 @@ namespace TapasApp
 
             uint u32Address;
             uint u32Count = 0;
-            // The hard-coded 24 matches u32BlockArrayDataSize only while the block size is 16.
-            for (u32Address = 0; u32Address < 24; u32Address++)
+            for (u32Address = 0; u32Address < u32BlockArrayDataSize; u32Address++)
             {
                 if ((u32Address % 8) == 0)
                 {
@@ -248,7 +247,7 @@ namespace TapasApp
                 else TxCANFrames[u32Address] = 0x00;
             }
 
-            for (u32Address = 0; u32Address < 24; u32Address++)
+            for (u32Address = 0; u32Address < u32BlockArrayDataSize; u32Address++)
             {
                 if (u32Count >= u32BlockSize)
                     break;
@@ -292,7 +291,7 @@ namespace TapasApp
             int datasize = (int)(line.Length - 6 - u32addresscount);
             string data = line.Substring((int)u32addresscount + 4, datasize);
             int datacount = datasize / 2;
-            if (datacount > 16) datacount = 16;
+            if (datacount > RetArray.abyte.Length) datacount = RetArray.abyte.Length;
             for (int i = 0; i < datacount; i++)
             {
                 RetArray.abyte[i] = byte.Parse(data.Substring(counter, 2), System.Globalization.NumberStyles.HexNumber);
@@ -481,9 +480,9 @@ namespace TapasApp
             // block, so partial blocks are flashed as padding bytes.
             foreach (Arraydataelement a in BlocksArray)
             {
-                if (a.databytescount != 16)
+                if (a.databytescount != u32BlockSize)
                 {
-                    for (uint u32Count = a.databytescount; u32Count < 16; u32Count++)
+                    for (uint u32Count = a.databytescount; u32Count < u32BlockSize; u32Count++)
                     {
                         a.abyte[u32Count] = 0xFF;
                     }
@@ -665,9 +664,9 @@ namespace TapasApp
 
             foreach (Arraydataelement a in BlocksArray)
             {
-                if (a.databytescount != 16)
+                if (a.databytescount != u32BlockSize)
                 {
-                    for (uint i = a.databytescount; i < 16; i++)
+                    for (uint i = a.databytescount; i < u32BlockSize; i++)
                     {
                         a.abyte[i] = 0xFF;
                     }
