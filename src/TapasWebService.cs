@@ -56,10 +56,10 @@ namespace TapasApp
 
                             // The service's Console.log is decoded with the system's default ANSI
                             // code page.
-                            ZipArchiveEntry readmeEntry = archive.Entries.Where(x => x.FullName == "Console.log").FirstOrDefault();
-                            if (readmeEntry != null)
+                            ZipArchiveEntry consoleLogEntry = archive.Entries.Where(x => x.FullName == "Console.log").FirstOrDefault();
+                            if (consoleLogEntry != null)
                             {
-                                using (var stream = readmeEntry.Open())
+                                using (var stream = consoleLogEntry.Open())
                                 {
                                     using (var resultsMemoryStream = new MemoryStream())
                                     {

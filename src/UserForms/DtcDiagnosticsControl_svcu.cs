@@ -110,7 +110,7 @@ namespace TapasApp.UserForms
                     object DtcID= this.grdDtcConfiguration_svcu.GetRowCellValue(i, gridColumnID);
                     // The stored limit: the cell shows the unit's count once a read has written it.
                     string DtcIDText = Convert.ToString(DtcID);
-                    object DtcErrorCount = dbContext.Dtc_svcu.Where(x => x.id == DtcIDText).AsNoTracking().Select(x => x.count_limit).FirstOrDefault();
+                    object DtcErrorCountLimit = dbContext.Dtc_svcu.Where(x => x.id == DtcIDText).AsNoTracking().Select(x => x.count_limit).FirstOrDefault();
 
                     Int32 index = -1;
                     // Non-digits are stripped before parsing, so "DTC12" gives 12.
@@ -129,19 +129,19 @@ namespace TapasApp.UserForms
                             this.grdDtcConfiguration_svcu.SetRowCellValue(i, this.gridColumnErrorCountLimit, DtcRow["ErrorCount"].ToString());
 
                             // When no limit is stored, the severity is left as it was.
-                            if (DtcErrorCount != null)
+                            if (DtcErrorCountLimit != null)
                             {
-                                int? DtcErrorCountValueInt = Helpers.Helpers.ToNullableInt(DtcErrorCount.ToString());
-                                int? DtcErrorCountDBValueInt = Helpers.Helpers.ToNullableInt(DtcRow["ErrorCount"].ToString());
+                                int? DtcErrorCountLimitInt = Helpers.Helpers.ToNullableInt(DtcErrorCountLimit.ToString());
+                                int? DtcErrorCountEcuInt = Helpers.Helpers.ToNullableInt(DtcRow["ErrorCount"].ToString());
 
                                 // A value that does not convert to an int counts as not reaching
                                 // the limit.
-                                if (DtcErrorCountDBValueInt != null && DtcErrorCountValueInt != null)
+                                if (DtcErrorCountEcuInt != null && DtcErrorCountLimitInt != null)
                                 {
                                     // Reaching the limit takes the severity reported by the unit.
                                     // With limit 5, a count of 5 or 7 shows it, and a count of 3
                                     // shows "NoError".
-                                    if (DtcErrorCountDBValueInt >= DtcErrorCountValueInt)
+                                    if (DtcErrorCountEcuInt >= DtcErrorCountLimitInt)
                                     {
                                         this.grdDtcConfiguration_svcu.SetRowCellValue(i, this.gridColumnFaultSeverity, DtcRow["Severity"].ToString());
                                     }

@@ -154,11 +154,11 @@ namespace TapasApp.UserForms
 
                 if ((colHexAdress != null) && !can.nrcShowError)
                 {
-                    uint? res = can.ReadMemmoryByAddress(colHexAdress.ToString(), false);
+                    uint? rawValue = can.ReadMemmoryByAddress(colHexAdress.ToString(), false);
                     // This is the inverse of the write path: 130 * 0.5 + (-40) = 25, an empty resolution
                     // counting as 1 and an empty offset as 0. A null read makes the whole expression
                     // null, so the cell is cleared.
-                    grdParameterDiagnostics.SetRowCellValue(i, gridColumnCurrentValue, res * float.Parse(string.IsNullOrEmpty(param.res) ? "1" : param.res) + float.Parse(string.IsNullOrEmpty(param.offset_) ? "0" : param.offset_));
+                    grdParameterDiagnostics.SetRowCellValue(i, gridColumnCurrentValue, rawValue * float.Parse(string.IsNullOrEmpty(param.res) ? "1" : param.res) + float.Parse(string.IsNullOrEmpty(param.offset_) ? "0" : param.offset_));
                 }
             }
             _readDataFromECU = false;
