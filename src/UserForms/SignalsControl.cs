@@ -80,10 +80,15 @@ namespace TapasApp.UserForms
                 return;
             }
             List<TreeNode> nodes = CheckedSignalNodes(treeSignals.Nodes).ToList();
-            List<string> signals = nodes.Select(n => (string)n.Tag).ToList();
-            foreach (string s in signals)
-                txcp.QuerySignalValue(s, false);
+            foreach (TreeNode node in nodes)
+                txcp.QuerySignalValue((string)node.Tag, false);
+            ShowAnswers(nodes);
+        }
 
+        // Takes the ECU's answers for the nodes' signals and shows each value in its node.
+        private void ShowAnswers(List<TreeNode> nodes)
+        {
+            List<string> signals = nodes.Select(n => (string)n.Tag).ToList();
             // A signal without an answer keeps NaN.
             float[] values = Enumerable.Repeat(float.NaN, signals.Count).ToArray();
             txcp.ReadSignalValuesList(ref signals, ref values);
@@ -110,6 +115,9 @@ namespace TapasApp.UserForms
                 return;
             }
             txcp.QuerySignalValue((string)treeSignals.SelectedNode.Tag, true, value);
+            // The ECU answers a write with the value it now holds; the answer is taken here, so a
+            // later read does not match it.
+            ShowAnswers(new List<TreeNode> { treeSignals.SelectedNode });
         }
 
         private void heartBeatTimer_Tick(object sender, EventArgs e)

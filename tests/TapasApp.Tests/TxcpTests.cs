@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Peak.Can.Basic;
+using TapasApp.UserForms;
 using Xunit;
 
 namespace TapasApp.Tests
@@ -54,16 +57,30 @@ namespace TapasApp.Tests
             return values;
         }
 
-        [Fact]
-        public void SignalsAreReadAndWrittenOverTxcp()
+        // Runs body connected at 500 kBit/s to an ECU whose state file holds the given lines.
+        void WithEcu(Action body, params string[] stateLines)
         {
-            // Memory holds value * 100 as a signed big-endian word: 3000, -12.34, 0, 1.
-            string state = WriteFile("ecu.txt", "baud 500", "mem 20001004 000493E0", "mem 20001014 FFFFFB2E", "mem 20001024 00000000", "mem 20001034 00000064");
-            Environment.SetEnvironmentVariable("TAPAS_ECU_STATE", state);
+            Environment.SetEnvironmentVariable("TAPAS_ECU_STATE", WriteFile("ecu.txt", stateLines));
             var can = CanSingleton.Instance();
             can.CAN_Connection = new CAN(PCANBasic.PCAN_CHANNEL1, TPCANBaudrate.PCAN_BAUD_500K);
             try
             {
+                body();
+            }
+            finally
+            {
+                can.CAN_Connection.vdDelete();
+                can.CAN_Connection = new CAN();
+            }
+        }
+
+        [Fact]
+        public void SignalsAreReadAndWrittenOverTxcp()
+        {
+            // Memory holds value * 100 as a signed big-endian word: 3000, -12.34, 0, 1.
+            WithEcu(() =>
+            {
+                string state = Path.Combine(dir, "ecu.txt");
                 var txcp = new TxcpReader();
                 txcp.Initialize(Rte(), Map(), Log());
                 var signals = new List<string> { "EngineSpeed", "CoolantTemp", "DoorOpen", "Lamp" };
@@ -74,12 +91,34 @@ namespace TapasApp.Tests
                 Assert.Equal(new[] { 3000f, -12.34f, -7.5f, 1.15f }, Read(txcp, signals));
                 Assert.Contains("mem 20001024 FFFFFD12", File.ReadAllText(state));
                 Assert.Contains("mem 20001034 00000073", File.ReadAllText(state));
-            }
-            finally
+            }, "baud 500", "mem 20001004 000493E0", "mem 20001014 FFFFFB2E", "mem 20001024 00000000", "mem 20001034 00000064");
+        }
+
+        [Fact]
+        public void TheSignalsScreenReadsAfterTwoWritesTheValueTheEcuHolds()
+        {
+            WithEcu(() =>
             {
-                can.CAN_Connection.vdDelete();
-                can.CAN_Connection = new CAN();
-            }
+                using (var screen = new SignalsControl())
+                {
+                    TextBox Box(string name) => (TextBox)screen.Controls.Find(name, true)[0];
+                    Box("txtRteFile").Text = Rte();
+                    Box("txtMapFile").Text = Map();
+                    Box("txtLogFile").Text = Log();
+                    screen.btnLoad_Click(null, null);
+                    TreeView tree = UiDriver.All(screen).OfType<TreeView>().First();
+                    TreeNode node = tree.Nodes.Find("CoolantTemp", true)[0];
+                    node.Checked = true;
+                    tree.SelectedNode = node;
+                    foreach (string value in new[] { "3.5", "4.25" })
+                    {
+                        Box("txtValue").Text = value;
+                        screen.btnWrite_Click(null, null);
+                    }
+                    screen.btnRead_Click(null, null);
+                    Assert.Equal("CoolantTemp = 4.25", node.Text);
+                }
+            }, "baud 500", "mem 20001014 FFFFFF06");
         }
     }
 }
