@@ -342,6 +342,20 @@ namespace TapasApp
 
         #region methods
         
+        // A record of more than 16 data bytes gives a block for each 16 of them, at the address of
+        // the block's first byte; Count numbers the blocks.
+        private void AddRecordBlocks(uint addressu32, byte[] abyte, byte abytechecksum, uint u32DataBytesCount, ref uint Count)
+        {
+            uint u32Offset = 0;
+            do
+            {
+                SREC_Lines = new Arraydataelement(addressu32 + u32Offset, abyte.Skip((int)u32Offset).ToArray(), abytechecksum, Math.Min(u32BlockSize, u32DataBytesCount - u32Offset), Count);
+                BlocksArray.Add(SREC_Lines);
+                u32Offset += u32BlockSize;
+                Count++;
+            } while (u32Offset < u32DataBytesCount);
+        }
+
         //*******************************************values sent to catel flash method*********************
         public void ISO_ParseSREC_AddToArrayList_FillZeroDataBytes(ref int TotalDataBytesCounter)
         {
@@ -455,16 +469,7 @@ namespace TapasApp
                     addressu32 = UInt32.Parse(address, System.Globalization.NumberStyles.HexNumber);
                     abytechecksum = byte.Parse(checksumtemp, System.Globalization.NumberStyles.HexNumber);
                     u32TotalBytesCount += databytescountu32 - u32AddressCount / 2 - 1;
-                    // A record of more than 16 data bytes gives a block for each 16 of them, at the
-                    // address of the block's first byte.
-                    uint u32Offset = 0;
-                    do
-                    {
-                        SREC_Lines = new Arraydataelement(addressu32 + u32Offset, abyte.Skip((int)u32Offset).ToArray(), abytechecksum, Math.Min(u32BlockSize, databytescountu32 - u32AddressCount / 2 - 1 - u32Offset), Count);
-                        BlocksArray.Add(SREC_Lines);
-                        u32Offset += u32BlockSize;
-                        Count++;
-                    } while (u32Offset < databytescountu32 - u32AddressCount / 2 - 1);
+                    AddRecordBlocks(addressu32, abyte, abytechecksum, databytescountu32 - u32AddressCount / 2 - 1, ref Count);
 
                     // Stores the highest record start address seen, not the last byte address.
                     if (addressu32 >= u32EndAddress)
@@ -643,14 +648,7 @@ namespace TapasApp
 
                     u32TotalBytesCount += databytescountu32 - u32AddressCount / 2 - 1;
 
-                    uint u32Offset = 0;
-                    do
-                    {
-                        SREC_Lines = new Arraydataelement(addressu32 + u32Offset, abyte.Skip((int)u32Offset).ToArray(), abytechecksum, Math.Min(u32BlockSize, databytescountu32 - u32AddressCount / 2 - 1 - u32Offset), Count);
-                        BlocksArray.Add(SREC_Lines);
-                        u32Offset += u32BlockSize;
-                        Count++;
-                    } while (u32Offset < databytescountu32 - u32AddressCount / 2 - 1);
+                    AddRecordBlocks(addressu32, abyte, abytechecksum, databytescountu32 - u32AddressCount / 2 - 1, ref Count);
 
                     if (addressu32 >= u32EndAddress)
                     {
